@@ -1,0 +1,19 @@
+using UnityEngine;
+using System.Collections;
+
+	public static class CoroutineUtil
+	{
+
+		/// <summary>
+		/// Counts real time, so the wait still ends when Time.timeScale is 0.
+		/// </summary>
+		public static IEnumerator WaitForRealSeconds(float time)
+		{
+			float start = Time.realtimeSinceStartup;
+			while (Time.realtimeSinceStartup < start + time)
+			{ 
+				yield return null;
+			}
+		}
+
+	}

@@ -1,0 +1,143 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Same road grouping as RoundController, with three differences: instan is set in Awake, epsilon
+/// only falls back when negative, and the jitter includes the first marker.
+/// </summary>
+public class RoundControllerFireCracker : MonoBehaviour {
+	public static RoundControllerFireCracker instan;
+
+	/// <summary>
+	/// Static and filled group by group, original first; LandMove relies on this order to pick a
+	/// copy of one road.
+	/// </summary>
+	public static List<DrawPath> drawPathScript_Lis = new List<DrawPath>();
+	[HideInInspector]public int numberRoadRandom = 20;
+	[SerializeField]float epsilon = 0.44f;
+
+	[HideInInspector] public List<Transform> roadParent_Lis = new List<Transform>();
+
+	void Awake () 
+	{
+		// Set in Awake so that other objects' Start can already reach the instance.
+		if (instan == null) {
+			instan = this;
+		}
+	}
+
+	public int roadSeaIndexMax;
+	public int roadSeaIndexMin;
+	void Start () 
+	{
+
+		numberRoadRandom = 20;
+		// Zero is kept here, which gives copies identical to the original.
+		if (epsilon < 0) {
+			epsilon = 0.44f;
+		}
+		CreatRandomRoads ();
+
+		// -10 means none found. Min is the first sea road and Max the last later one.
+		roadSeaIndexMin = -10;
+		roadSeaIndexMax = -10;
+		drawPathScript_Lis.Clear();
+
+		for (int index1 = 0; index1 < roadParent_Lis.Count; index1++) {
+			for (int index2 = 0; index2 < roadParent_Lis [index1].transform.childCount; index2++) {
+				DrawPath drawPath = roadParent_Lis [index1].transform.GetChild (index2).GetComponent<DrawPath> ();
+				drawPath.DrawPathNew();
+				drawPathScript_Lis.Add(drawPath);
+				if (drawPath.isSea) {
+					if (roadSeaIndexMin == -10) {
+						roadSeaIndexMin = drawPathScript_Lis.Count-1;
+					} else {
+						roadSeaIndexMax = drawPathScript_Lis.Count-1;
+					}
+				}
+			}
+		}
+		//--disable Round
+		gameObject.SetActive(false);
+	}
+
+	public List<Vector3> GetPointOnRoad(int i)
+	{
+		if (i < drawPathScript_Lis.Count) {
+			return drawPathScript_Lis [i].pointMoves_Lis;
+		}
+		return new List<Vector3>();
+	}
+
+	public List<float> GetRotateZ(int i)
+	{
+		if (i < drawPathScript_Lis.Count) {
+			return drawPathScript_Lis [i].angleZ_Lis;
+		}
+		return new List<float>();
+	}
+
+	public int GetAlarmIndex(int i)
+	{
+		if (i < drawPathScript_Lis.Count) {
+			return drawPathScript_Lis [i].alarmIndex;
+		}
+		// Fallback alarm index when i is past the end of the list.
+		return 5;
+	}
+
+	void CreatRandomRoads()
+	{
+		int cltForEach = gameObject.transform.childCount;
+		if (cltForEach > 0) {
+			//--creat Road parrents
+			for (int index = 0; index < cltForEach; index++) {
+				GameObject newRoad = new GameObject ("Road" + index);
+				roadParent_Lis.Add (newRoad.transform);
+			}
+			//--creat road child of Parrents
+			for (int index = cltForEach - 1; index >= 0 ; index--) {
+				gameObject.transform.GetChild (index).transform.SetParent (roadParent_Lis [index].transform);
+			}
+			//--creat more random road
+			for (int index1 = 0; index1 < roadParent_Lis.Count; index1++) {
+				GameObject childRoad = roadParent_Lis [index1].transform.GetChild (0).gameObject;
+
+				for (int index = 0; index < numberRoadRandom; index++) {
+					GameObject childRoadRaDom = Instantiate (childRoad, childRoad.transform.position, transform.rotation) as GameObject;
+
+					Transform posChildOfRoundParent = childRoadRaDom.GetComponent<DrawPath>().tranPosInRoundParent;
+					// Starts at marker 0, so copies also differ at the start point.
+					if (posChildOfRoundParent.childCount < 2) {
+						for (int index2 = 0; index2 < childRoadRaDom.transform.childCount; index2++) {
+							Vector3 pos = childRoadRaDom.transform.GetChild(index2).position;
+							pos = new Vector3 (pos.x + Random.Range (-epsilon, epsilon), pos.y + Random.Range (-epsilon, epsilon), pos.z);
+							childRoadRaDom.transform.GetChild(index2).position = pos;
+						}
+					}else{
+						// The marker parent is duplicated so the original's markers stay put.
+						GameObject posParent = Instantiate(posChildOfRoundParent.gameObject, posChildOfRoundParent.position, posChildOfRoundParent.rotation) as GameObject;
+						posParent.transform.SetParent (childRoadRaDom.transform);
+
+						for (int index2 = 0; index2 < posChildOfRoundParent.childCount; index2++) {
+							Vector3 pos = posParent.transform.GetChild(index2).position;
+							pos = new Vector3 (pos.x + Random.Range (-epsilon, epsilon), pos.y + Random.Range (-epsilon, epsilon), pos.z);
+							posParent.transform.GetChild(index2).position = pos;
+						}
+						childRoadRaDom.GetComponent<DrawPath>().tranPosInRoundParent = posParent.transform;
+					}
+
+					childRoadRaDom.transform.SetParent (roadParent_Lis [index1].transform);
+
+				}
+			}
+
+			//--sap xep Parrent dua da vao root
+			for (int index1 = 0; index1 < roadParent_Lis.Count; index1++) {
+				roadParent_Lis [index1].transform.SetParent (gameObject.transform);
+			}
+		} else {
+			print ("Ban can Add Road (Co component class <DrawPath>) lam con cua doi tuong chua class RoundController");
+		}
+	}
+}
