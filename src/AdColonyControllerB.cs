@@ -27,12 +27,26 @@ public class AdColonyControllerB : MonoBehaviour
         // Video readiness counts from 68 seconds after this Start, measured in Time.time.
         SetTimeLoad(68);
         gameId = androidGameId;
+        RewardedVideo.VideoService.Configure(gameId, enableTestMode);
     }
     public void ShowAdColony(GiftVideo _gift, System.Action _callBack = null)
     {
+        boardShowVideo.OnBoard(_gift, _callBack);
     }
+    /// <summary>
+    /// The reward (addDele, then the callback) is given only for a video watched to the end;
+    /// addDele is cleared after use so a later video does not pay it again.
+    /// </summary>
     public void OkShow(System.Action _callBack = null)
     {
+        actionWhenFinishVideo = _callBack;
+        RewardedVideo.VideoService.Show((bool finished) =>
+        {
+            if (!finished) return;
+            if (addDele != null) addDele();
+            addDele = null;
+            if (actionWhenFinishVideo != null) actionWhenFinishVideo();
+        });
     }
     public void SetTimeLoad(float timeAdd)
     {
@@ -47,6 +61,7 @@ public class AdColonyControllerB : MonoBehaviour
     {
         if (Time.time > timeLoadVideo)
         {
+            return RewardedVideo.VideoService.IsReady();
         }
         return false;
     }
@@ -66,6 +81,6 @@ public class AdColonyControllerB : MonoBehaviour
     }
     public bool IsLoadVideoAdcolonyForGift()
     {
-        return false;
+        return RewardedVideo.VideoService.IsReady();
     }
 }

@@ -107,7 +107,7 @@ public class ButtonShop : MonoBehaviour
 					{
 
 						if (objHit.GetComponent<ItemGcoinInShop>() != null) {
-							if (objHit.GetComponent<ItemGcoinInShop> ().typeBuyGcoin == TypeBuyGcoin.BuyCoinInGame) {
+							if (objHit.GetComponent<ItemGcoinInShop> ().typeBuyGcoin == typeBuyGcoin.buyItemGcoin3) {
 								if (AdColonyControllerB.instan.IsLoadVideoAdcolony ()) 
 								{
 									choseItemScript.OnItem ();

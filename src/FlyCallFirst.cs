@@ -1,5 +1,4 @@
 using UnityEngine;
-using Stores;
 
 /// <summary>
 /// Air-strike caller: when the drag is released far enough from where it appeared, the plane object

@@ -207,6 +207,7 @@ public class GameController : MonoBehaviour
 
 	private void UnlockAchievement (int idIndex)
 	{
+		Social.ReportProgress (idAchievement [idIndex], 100, (bool success) => Debug.Log ("Unlock achievement " + idAchievement [idIndex] + ": " + success));
 	}
 
 
@@ -531,7 +532,7 @@ public class GameController : MonoBehaviour
 		yield return null;
 	}
 
-	public IEnumerator DisplayGCoinToCoin (int coinTarget, int gcoinCurrent, int step, bool isScale = false, TextMesh label = null, Action _callBak = null)
+	public IEnumerator DisplayGCoinToCoin (int coinTarget, int gcoinCurrent, int step = 10, bool isScale = false, TextMesh label = null, Action _callBak = null)
 	{
 		if (label == null) {
 			label = labelGcoin;
@@ -556,7 +557,7 @@ public class GameController : MonoBehaviour
 		yield return null;
 	}
 
-	public IEnumerator DisplayMoneyToMoney (int moneyTarget, int moneyCurrent, int step)
+	public IEnumerator DisplayMoneyToMoney (int moneyTarget, int moneyCurrent, int step = 10)
 	{
 		TextMesh label = labelMoney;
 		int i = moneyCurrent;

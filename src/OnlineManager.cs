@@ -26,6 +26,8 @@ public class OnlineManager : MonoBehaviour
 
     public static void Share(string linkShare)
     {
+        // Sharing a link needs no login; the result is only logged.
+        Facebook.Unity.FB.ShareLink(new System.Uri(linkShare), callback: result => Debug.Log("Share: " + (result.Error ?? "done")));
     }
 
     public static void FaceBook()

@@ -219,7 +219,7 @@ public class Tutorial : MonoBehaviour
 
     public void ClickIndex(TypeTutorial type, Vector3 posChoseFireCracker)
     {
-        if (type == TypeTutorial.AddFireCracker)
+        if (type == TypeTutorial.ChoseFirecracker)
         {
             OnHand(posChoseFireCracker);
         }

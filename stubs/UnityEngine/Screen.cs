@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine: Screen (a fixed 854x480 landscape screen).
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width { get { return 854; } }
+        public static int height { get { return 480; } }
+    }
+}

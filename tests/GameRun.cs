@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+
+// Runs the example program (`dotnet run --project example`'s build) on a fresh preferences folder,
+// feeds it commands and returns what it printed.
+public class GameRun : IDisposable
+{
+    public readonly string PrefsFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
+
+    public GameRun()
+    {
+        Directory.CreateDirectory(PrefsFolder);
+    }
+
+    // Saves preferences before the game starts, as an earlier session of the game would have.
+    public GameRun Prefs(params object[] keysAndValues)
+    {
+        PlayerPrefs.HostUseFolder(PrefsFolder);
+        for (int i = 0; i < keysAndValues.Length; i += 2)
+        {
+            string key = (string)keysAndValues[i];
+            switch (keysAndValues[i + 1])
+            {
+                case int number: PlayerPrefs.SetInt(key, number); break;
+                case float real: PlayerPrefs.SetFloat(key, real); break;
+                default: PlayerPrefs.SetString(key, keysAndValues[i + 1].ToString()); break;
+            }
+        }
+        PlayerPrefs.Save();
+        return this;
+    }
+
+    public string Run(params string[] commands)
+    {
+        ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll"))
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            UseShellExecute = false,
+        };
+        start.Environment["GAME_PREFS_DIR"] = PrefsFolder;
+        start.Environment.Remove("http_proxy");
+        foreach (KeyValuePair<string, string> pair in Environment)
+        {
+            start.Environment[pair.Key] = pair.Value;
+        }
+        using Process process = Process.Start(start);
+        Task<string> output = process.StandardOutput.ReadToEndAsync();
+        foreach (string command in commands)
+        {
+            process.StandardInput.WriteLine(command);
+        }
+        process.StandardInput.Close();
+        if (!process.WaitForExit(60000))
+        {
+            process.Kill();
+        }
+        return output.Result;
+    }
+
+    // A responder on this machine that answers every proxied request with 200, so the game has "internet".
+    public GameRun Internet()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        new Thread(() =>
+        {
+            while (true)
+            {
+                using TcpClient client = listener.AcceptTcpClient();
+                NetworkStream stream = client.GetStream();
+                byte[] buffer = new byte[4096];
+                stream.Read(buffer, 0, buffer.Length);
+                byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
+                stream.Write(answer, 0, answer.Length);
+            }
+        }) { IsBackground = true }.Start();
+        Environment["http_proxy"] = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+        return this;
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(PrefsFolder, true);
+    }
+}
