@@ -15,6 +15,7 @@ public class GameRun : IDisposable
 {
     public readonly string PrefsFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
+    string clock;
 
     public GameRun()
     {
@@ -41,7 +42,8 @@ public class GameRun : IDisposable
 
     public string Run(params string[] commands)
     {
-        ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll"))
+        string program = Path.Combine(AppContext.BaseDirectory, "Example.dll");
+        ProcessStartInfo start = clock == null ? new ProcessStartInfo("dotnet", program) : new ProcessStartInfo("faketime", new[] { clock, "dotnet", program })
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
@@ -65,6 +67,13 @@ public class GameRun : IDisposable
             process.Kill();
         }
         return output.Result;
+    }
+
+    // Starts the device's clock at that local time (libfaketime), e.g. "2026-12-13 23:59:50".
+    public GameRun Clock(string localTime)
+    {
+        clock = "@" + localTime;
+        return this;
     }
 
     // A responder on this machine that answers every proxied request with 200, so the game has "internet".

@@ -43,7 +43,7 @@ namespace Facebook.Unity
         public Result(Dictionary<string, object> data)
         {
             ResultDictionary = data;
-            RawResult = Json.Write(data);
+            RawResult = System.Text.Json.JsonSerializer.Serialize(data);
         }
 
         public static Result Failed(string message)
