@@ -43,12 +43,8 @@ public class GameRun : IDisposable
     public string Run(params string[] commands)
     {
         string program = Path.Combine(AppContext.BaseDirectory, "Example.dll");
-        ProcessStartInfo start = clock == null ? new ProcessStartInfo("dotnet", program) : new ProcessStartInfo("faketime", new[] { clock, "dotnet", program })
-        {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            UseShellExecute = false,
-        };
+        ProcessStartInfo start = new ProcessStartInfo(clock == null ? "dotnet" : "faketime", clock == null ? new[] { program } : new[] { clock, "dotnet", program });
+        start.RedirectStandardInput = start.RedirectStandardOutput = true;
         start.Environment["GAME_PREFS_DIR"] = PrefsFolder;
         start.Environment.Remove("http_proxy");
         foreach (KeyValuePair<string, string> pair in Environment)
