@@ -53,7 +53,7 @@ public class Commands
                 Show();
                 break;
             case "prefs":
-                Host.Out.Write(PlayerPrefs.HostDump());
+                Host.Out.WriteLine(PlayerPrefs.HostDump());
                 break;
             case "quit":
                 return false;

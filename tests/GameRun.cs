@@ -68,7 +68,7 @@ public class GameRun : IDisposable
     // Starts the device's clock at that local time (libfaketime), e.g. "2026-12-13 23:59:50".
     public GameRun Clock(string localTime)
     {
-        clock = "@" + localTime;
+        clock = localTime;
         return this;
     }
 
