@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+// GamePlay's jobs (G1..G7) through the example program, from the menu.
+public class GamePlayTests
+{
+    // Play from the menu: the map list, then the map's button.
+    static string[] Play(string map, params string[] then)
+    {
+        return new[] { "tap ButtonPlay", "tap " + map, "wait 1" }.Concat(then).ToArray();
+    }
+
+    // Drag a buy slot's firecracker onto (x, y) of the map.
+    static string[] Place(int slot, float x, float y)
+    {
+        return new[] { "press Button_BuyFireCreacker" + slot, "wait 0.1", FormattableString.Invariant($"move {x} {y}"), "release", "wait 0.1" };
+    }
+
+    static string[] Join(params object[] parts)
+    {
+        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
+    }
+
+    // The numbers a label showed, in order.
+    static int[] Shown(string output, string label)
+    {
+        return Regex.Matches(output, "(?m)^" + label + ": (-?\\d+)$").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+    }
+
+    // The texts, each after the one before.
+    static void InOrder(string output, params string[] texts)
+    {
+        int at = 0;
+        foreach (string text in texts)
+        {
+            int found = output.IndexOf(text, at);
+            Assert.True(found >= 0, "missing after " + at + ": " + text);
+            at = found + text.Length;
+        }
+    }
+
+    // Waves by the wave button once allowed (20 s after a wave is sent), with no firecracker:
+    // map 3's thirty enemies all reach the end.
+    static readonly string[] LoseMap3 = { "tap ButtonWave", "wait 30", "tap ButtonWave", "wait 30", "tap ButtonWave", "wait 30", "show" };
+
+    // G1: the level set up: the map, its money (map 2: 200), 30 lives, wave 1 of 2.
+    [Fact]
+    public void TheLevelStartsWithTheMapsMoneyThirtyLivesAndWaveOne()
+    {
+        using GameRun game = new GameRun().Prefs("MapMax", 2);
+        string output = game.Run(Play("2", "show"));
+        InOrder(output, "scene GamePlay", "MapName: MAP 2", "Money: 200", "Lives: 30", "Wave: WAVE 1/2");
+    }
+
+    // G2: placed on land and paid; on a tower, off land, from a locked slot or too poor: nothing.
+    [Fact]
+    public void AFirecrackerDraggedOntoLandIsPlacedAndPaid()
+    {
+        using GameRun game = new GameRun().Prefs("MapMax", 3);
+        string output = game.Run(Join(Play("3"), Place(1, -3.5f, -0.3f), "show", Place(2, -3.5f, -0.3f), Place(2, 0, 2.5f),
+            Place(5, 1.5f, 0.6f), Place(6, 1.5f, 0.6f), "show", Place(2, 1.5f, 0.6f), Place(3, -1, 1.3f), Place(4, -1, -1.1f), "show",
+            Place(1, -2.8f, -0.3f), "show", "tap FireCreacker4", "wait 1", "show", "tap FireCreacker5"));
+        Assert.Equal(new[] { 236, 236, 6, 6, 6 }, Shown(output, "Money"));
+        InOrder(output, "NameFireCracker: ROCKET", "no active object FireCreacker5");
+    }
+
+    // G3: the first firecracker starts the countdown; enemies leave one by one, the alarm sounds near the
+    // end, each enemy at the end costs a life; the wave button calls the next wave, boats take the sea road.
+    [Fact]
+    public void WavesCountDownWalkTheRoadsAndCostLives()
+    {
+        using GameRun game = new GameRun().Prefs("MapMax", 3);
+        string output = game.Run(Join(Play("3"), Place(1, -1, 1.3f), "show", "wait 9", "show", "wait 7.5", "show", "wait 4", "show",
+            "wait 8", "tap ButtonWave", "wait 0.5", "show", "wait 30", "tap ButtonWave", "wait 10", "show"));
+        InOrder(output, "NextWave: Next Wave-8", "Wave: WAVE 1/3", "EnemyCount: 9/10", "Alarm: ALARM", "Wave: WAVE 2/3", "EnemyCount: 10/10",
+            "Wave: WAVE 3/3");
+        int[] lives = Shown(output, "Lives");
+        Assert.Equal(30, lives[0]);
+        Assert.True(lives[3] < 30);
+        Assert.Contains("BoatIcon: BOAT", output);
+    }
+
+    // G4 (on the bonus map, which opens the fifth kind): the slow field holds a wave back (no life lost by
+    // the time the next wave, without it, has lost one); then each kind alone kills: money rises in its wave.
+    [Fact]
+    public void EachKindHurtsEnemiesAndKillsPay()
+    {
+        List<object> commands = new List<object> { Play("MapBonus"), Place(2, 0.8f, -0.6f), "wait 19.1", "show",
+            "wait 10", "tap FireCreacker1", "wait 1", "tap ButtonSell", "show", "tap ButtonWave", "wait 11.2", "show", "wait 10" };
+        int[] slots = { 1, 3, 4, 5 };
+        for (int i = 0; i < slots.Length; i++)
+        {
+            commands.Add(Place(slots[i], 0.8f, -0.6f));
+            commands.AddRange(new[] { "show", "tap ButtonWave", "wait 19", "show", "tap FireCreacker" + (i + 2), "wait 1", "tap ButtonSell" });
+        }
+        using GameRun game = new GameRun().Prefs("MapMax", 3);
+        string output = game.Run(Join(commands.ToArray()));
+        int[] lives = Shown(output, "Lives");
+        Assert.Equal(30, lives[0]);
+        Assert.True(lives[2] < lives[1], string.Join(" ", lives));
+        int[] money = Shown(output, "Money");
+        for (int i = 0; i < slots.Length; i++)
+        {
+            Assert.True(money[4 + 2 * i] > money[3 + 2 * i], "slot " + slots[i] + ": " + string.Join(" ", money));
+        }
+    }
+
+    // G5: the tower's panel; upgrade pays and raises the level after its time; hell fire doubles the damage;
+    // a sale refunds the level's price.
+    [Fact]
+    public void TheTowerPanelUpgradesHellFiresAndSells()
+    {
+        using GameRun game = new GameRun().Prefs("MapMax", 2);
+        string output = game.Run(Join(Play("2"), Place(1, 0.8f, -0.6f), "tap FireCreacker1", "wait 1", "show", "tap ButtonUpgrade",
+            "wait 1", "show", "wait 2", "tap FireCreacker1", "wait 1", "show", "wait 5", "tap ButtonHellFire", "wait 0.5", "show",
+            "tap ButtonSell", "wait 0.1", "show", "tap FireCreacker1"));
+        InOrder(output, "ButtonUpgrade: Up Level 50", "ButtonSell: Sell 25", "NameFireCracker: MINIGUN", "Damage: 12", "Money: 150",
+            "Money: 100", "UpLevelPercent: ", "ButtonUpgrade: Up Level 100", "ButtonSell: Sell 50", "Damage: 24",
+            "ButtonHellFire: Hell Fire 100%", "Damage: 48", "Money: 150", "no active object FireCreacker1");
+    }
+
+    // G6: no lives left: the lose panel; restart plays the map again, back opens the menu.
+    [Fact]
+    public void NoLivesLeftLosesThenRestartOrBack()
+    {
+        using GameRun game = new GameRun().Prefs("MapMax", 3);
+        string output = game.Run(Join(Play("3"), LoseMap3, "tap Restart", "wait 2", "show", LoseMap3, "tap Back", "wait 2", "show"));
+        InOrder(output, "Restart: Restart\nBack: Back", "Lives: 0", "scene GamePlay\nscene GamePlay", "Lives: 30", "Wave: WAVE 1/3",
+            "Restart: Restart\nBack: Back", "Lives: 0", "scene Menu\nscene Menu");
+    }
+
+    // G7: the last wave cleared: stars and gcoin, the star and the next map saved, Next Map plays it;
+    // winning the last map plays the outro.
+    [Fact]
+    public void WinningSavesStarsAndGcoinThenTheNextMapThenTheOutro()
+    {
+        using GameRun game = new GameRun().Prefs("MapMax", 2);
+        string output = game.Run(Join(Play("2"), Place(3, -3, 0.4f), Place(3, 0.8f, -0.6f), "wait 30", "tap ButtonWave", "wait 35",
+            "show", "prefs", "tap Next Map", "wait 2", "show", Place(3, -3.5f, -0.3f), Place(3, 1.5f, 0.6f), Place(3, -1, -1.1f),
+            "wait 30", "tap ButtonWave", "wait 30", "tap ButtonWave", "wait 45", "prefs"));
+        InOrder(output, "Next Map: Next Map", "GcoinWin: 400", "Lives: 30", "Coin=400", "MapMax=3", "NumberStar2=5",
+            "MapName: MAP 3", "scene SceneOutro", "Coin=800", "NumberStar3=5");
+    }
+}
+
+// The rules the jobs rest on, run in this process on the game's own classes (no frame loop), alone.
+[CollectionDefinition("GamePlay rules", DisableParallelization = true)]
+public class GamePlayRulesCollection
+{
+}
+
+[Collection("GamePlay rules")]
+public class GamePlayRuleTests
+{
+    static GameObject Inactive()
+    {
+        GameObject obj = new GameObject("Test");
+        obj.SetActive(false);
+        return obj;
+    }
+
+    static object Call(object target, string method, params object[] args)
+    {
+        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+    }
+
+    // Stars by lives left of 30 (30 lives, five stars, is the win's test), and the gcoin each star pays.
+    [Fact]
+    public void StarsFollowTheLivesLeftAndEachPaysItsGcoin()
+    {
+        GameController game = Inactive().AddComponent<GameController>().Set("helthDefault", 30);
+        int[] lives = { 29, 28, 27, 22, 21, 16, 15, 1 };
+        int[] stars = { 4, 4, 3, 3, 2, 2, 1, 1 };
+        for (int i = 0; i < lives.Length; i++)
+        {
+            game.Set("helth", lives[i]);
+            Assert.Equal(stars[i], (int)Call(game, "GetStarMap"));
+        }
+        GameData.xGcoin = 2;
+        GameData.levelGcoin = 3;
+        Assert.Equal(new[] { 240, 300, 360, 600, 900 }, Enumerable.Range(1, 5).Select(n => (int)Call(game, "GetGcoinNumberStar", n)));
+        GameData.xGcoin = 1;
+        GameData.levelGcoin = 1;
+    }
+
+    // Starting money: the map's entry of the table (or 286 past it) times gift x difficulty x 3 / 2 taken
+    // in whole numbers (gift 5: x7), cut to two thirds from 4000.
+    [Fact]
+    public void StartingMoneyByMapTableGiftAndDifficulty()
+    {
+        // One map, so the saved map number reads as map 1.
+        GameController game = Inactive().AddComponent<GameController>().Set("objectMap", new GameObject[1]);
+        (int[] table, int x, int level, int money)[] cases =
+        {
+            (new[] { 0, 150 }, 1, 1, 150), (new[] { 0, 150 }, 1, 2, 450), (new[] { 0, 150 }, 1, 3, 600),
+            (new[] { 0, 150 }, 5, 1, 1050), (new[] { 0 }, 1, 1, 286), (new[] { 0 }, 2, 1, 858), (new[] { 0, 3000 }, 1, 3, 8000),
+        };
+        foreach (var c in cases)
+        {
+            GameData.xGcoin = c.x;
+            GameData.levelGcoin = c.level;
+            game.Set("setMoney", c.table);
+            Call(game, "SetMap");
+            Assert.Equal(c.money, game.GetMoney());
+        }
+        GameData.xGcoin = 1;
+        GameData.levelGcoin = 1;
+    }
+
+    // An enemy's health by map (x1.5 from 12, x2 from 24, x2.5 from 40, none on the bonus map 50) and
+    // difficulty (hard x2, or x1.5 from map 24; very hard x3, or x2 from 24), in whole numbers.
+    [Fact]
+    public void EnemyHealthScalesByMapAndDifficulty()
+    {
+        GameController game = Inactive().AddComponent<GameController>();
+        GameController.instan = game;
+        (int map, int level, float heart, float scaled)[] cases =
+        {
+            (2, 1, 100, 100), (12, 1, 100, 150), (24, 1, 100, 200), (40, 1, 100, 250), (50, 1, 100, 100), (12, 1, 61, 91),
+            (2, 2, 100, 200), (30, 2, 100, 300), (50, 2, 100, 150), (2, 3, 100, 300), (24, 3, 100, 400),
+        };
+        foreach (var c in cases)
+        {
+            game.mapIndex = c.map;
+            GameData.levelGcoin = c.level;
+            Enemy enemy = Inactive().AddComponent<Enemy>().Set("heart", c.heart, "heartObject", Inactive());
+            Call(enemy, "Start");
+            Assert.Equal(c.scaled, enemy.heart);
+        }
+        GameData.levelGcoin = 1;
+        GameController.instan = null;
+    }
+
+    // The target choices among enemies in range: nearest, strongest, weakest (the nearest when the weakest
+    // is dead); a dead nearest is no target.
+    [Fact]
+    public void TheTowerAimsAtTheNearestTheStrongestOrTheWeakestInRange()
+    {
+        GameObject at = Inactive();
+        at.transform.position = new Vector3(1000, 0, 0);
+        FireCrackerNormal tower = at.AddComponent<FireCrackerNormal>()
+            .Set("sphereGunPerLevel", new[] { 2f, 2f, 2f, 2f, 2f }, "enemyLayerMask", 1 << Layers.Enemy);
+        float[] distances = { 0.5f, 1, 1.5f, 3 };
+        float[] hearts = { 100, 40, 300, 10 };
+        Enemy[] enemies = new Enemy[4];
+        for (int i = 0; i < enemies.Length; i++)
+        {
+            GameObject e = new GameObject("Enemy" + i);
+            e.layer = Layers.Enemy;
+            e.transform.position = new Vector3(1000 + distances[i], 0, 0);
+            e.AddComponent<CircleCollider2D>().radius = 0.1f;
+            enemies[i] = e.AddComponent<Enemy>();
+            enemies[i].heart = hearts[i];
+        }
+        Assert.Equal(enemies[0].gameObject, tower.ChoseTarget("TargetNearest"));
+        Assert.Equal(enemies[2].gameObject, tower.ChoseTarget("TargetStrong"));
+        Assert.Equal(enemies[1].gameObject, tower.ChoseTarget("TargetWeak"));
+        enemies[1].heart = 0;
+        Assert.Equal(enemies[0].gameObject, tower.ChoseTarget("TargetWeak"));
+        enemies[0].heart = 0;
+        Assert.Null(tower.ChoseTarget("TargetNearest"));
+        foreach (Enemy enemy in enemies)
+        {
+            enemy.gameObject.SetActive(false);
+        }
+    }
+}
