@@ -5,45 +5,11 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Steps;
 
 // GamePlay's jobs (G1..G7) through the example program, from the menu.
 public class GamePlayTests
 {
-    // Play from the menu: the map list, then the map's button.
-    static string[] Play(string map, params string[] then)
-    {
-        return new[] { "tap ButtonPlay", "tap " + map, "wait 1" }.Concat(then).ToArray();
-    }
-
-    // Drag a buy slot's firecracker onto (x, y) of the map.
-    static string[] Place(int slot, float x, float y)
-    {
-        return new[] { "press Button_BuyFireCreacker" + slot, "wait 0.1", FormattableString.Invariant($"move {x} {y}"), "release", "wait 0.1" };
-    }
-
-    static string[] Join(params object[] parts)
-    {
-        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
-    }
-
-    // The numbers a label showed, in order.
-    static int[] Shown(string output, string label)
-    {
-        return Regex.Matches(output, "(?m)^" + label + ": (-?\\d+)$").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
-    }
-
-    // The texts, each after the one before.
-    static void InOrder(string output, params string[] texts)
-    {
-        int at = 0;
-        foreach (string text in texts)
-        {
-            int found = output.IndexOf(text, at);
-            Assert.True(found >= 0, "missing after " + at + ": " + text);
-            at = found + text.Length;
-        }
-    }
-
     // Waves by the wave button once allowed (20 s after a wave is sent), with no firecracker:
     // map 3's thirty enemies all reach the end.
     static readonly string[] LoseMap3 = { "tap ButtonWave", "wait 30", "tap ButtonWave", "wait 30", "tap ButtonWave", "wait 30", "show" };
@@ -85,14 +51,14 @@ public class GamePlayTests
         Assert.Contains("BoatIcon: BOAT", output);
     }
 
-    // G4 (on the bonus map, which opens the fifth kind): the slow field holds a wave back (no life lost by
+    // G4 (on the bonus map, which opens every kind): the slow field holds a wave back (no life lost by
     // the time the next wave, without it, has lost one); then each kind alone kills: money rises in its wave.
     [Fact]
     public void EachKindHurtsEnemiesAndKillsPay()
     {
         List<object> commands = new List<object> { Play("MapBonus"), Place(2, 0.8f, -0.6f), "wait 19.1", "show",
             "wait 10", "tap FireCreacker1", "wait 1", "tap ButtonSell", "show", "tap ButtonWave", "wait 11.2", "show", "wait 10" };
-        int[] slots = { 1, 3, 4, 5 };
+        int[] slots = { 1, 3, 4, 5, 6 };
         for (int i = 0; i < slots.Length; i++)
         {
             commands.Add(Place(slots[i], 0.8f, -0.6f));
@@ -139,12 +105,11 @@ public class GamePlayTests
     [Fact]
     public void WinningSavesStarsAndGcoinThenTheNextMapThenTheOutro()
     {
-        using GameRun game = new GameRun().Prefs("MapMax", 2);
-        string output = game.Run(Join(Play("2"), Place(3, -3, 0.4f), Place(3, 0.8f, -0.6f), "wait 30", "tap ButtonWave", "wait 35",
-            "show", "prefs", "tap Next Map", "wait 2", "show", Place(3, -3.5f, -0.3f), Place(3, 1.5f, 0.6f), Place(3, -1, -1.1f),
-            "wait 30", "tap ButtonWave", "wait 30", "tap ButtonWave", "wait 45", "prefs"));
-        InOrder(output, "Next Map: Next Map", "GcoinWin: 400", "Lives: 30", "Coin=400", "MapMax=3", "NumberStar2=5",
-            "MapName: MAP 3", "scene SceneOutro", "Coin=800", "NumberStar3=5");
+        using GameRun game = new GameRun().Prefs("MapMax", 4);
+        string[] win = Join(Place(3, -3, 0.4f), Place(3, 0.8f, -0.6f), "wait 30", "tap ButtonWave", "wait 35");
+        string output = game.Run(Join(Play("4"), win, "show", "prefs", "tap Next Map", "wait 2", "show", win, "prefs"));
+        InOrder(output, "Next Map: Next Map", "GcoinWin: 400", "Lives: 30", "Coin=400", "MapMax=5", "NumberStar4=5",
+            "MapName: MAP 5", "scene SceneOutro", "Coin=800", "NumberStar5=5");
     }
 }
 

@@ -6,8 +6,9 @@ using static SceneKit;
 // kinds and a boat, and each map's waves (CrateDataMap).
 public static class GamePlayMaps
 {
-    // GameController.objectMap: maps 1 to 3, then the bonus map's entry, so map 3 is the last map
-    // (objectMap.Length - 1) and a map number past the list (the bonus map, 50) plays the entry after it.
+    // GameController.objectMap: maps 1 to 5 (4 and 5 on map 2's ground), then the bonus map's entry, so map 5
+    // is the last map (objectMap.Length - 1) and a map number past the list (a gift map, the bonus map 50)
+    // plays the entry after it, with every buy slot open (slots open by the map's number).
     public static GameObject[] Build()
     {
         GameObject soldier = Enemy("EnemySoldier", 60, 10, false);
@@ -26,7 +27,9 @@ public static class GamePlayMaps
             Map("Map1", road1, null, lands1, kinds, boat, false, Wave(1, 3), Wave(1, 2, 2, 2)),
             Map("Map2", road2, null, lands2, kinds, boat, false, Wave(1, 3), Wave(1, 2, 2, 2)),
             Map("Map3", road1, sea, lands3, kinds, boat, false, Wave(1, 10), Wave(1, 10), Wave(2, 10)),
-            Map("MapBonus", road2, null, lands2, kinds, boat, true, Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3)),
+            Map("Map4", road2, null, lands2, kinds, boat, false, Wave(1, 3), Wave(1, 2, 2, 2)),
+            Map("Map5", road2, null, lands2, kinds, boat, false, Wave(1, 3), Wave(1, 2, 2, 2)),
+            Map("MapBonus", road2, null, lands2, kinds, boat, true, Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3)),
         };
     }
 

@@ -1,0 +1,44 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Command sequences and output checks that the GamePlay tests share.
+public static class Steps
+{
+    // Play from the menu: the map list, then the map's button.
+    public static string[] Play(string map, params string[] then)
+    {
+        return new[] { "tap ButtonPlay", "tap " + map, "wait 1" }.Concat(then).ToArray();
+    }
+
+    // Drag a buy slot's firecracker onto (x, y) of the map.
+    public static string[] Place(int slot, float x, float y)
+    {
+        return new[] { "press Button_BuyFireCreacker" + slot, "wait 0.1", FormattableString.Invariant($"move {x} {y}"), "release", "wait 0.1" };
+    }
+
+    public static string[] Join(params object[] parts)
+    {
+        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
+    }
+
+    // The numbers a label showed, in order.
+    public static int[] Shown(string output, string label)
+    {
+        return Regex.Matches(output, "(?m)^" + label + ": (-?\\d+)$").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+    }
+
+    // The texts, each after the one before.
+    public static void InOrder(string output, params string[] texts)
+    {
+        int at = 0;
+        foreach (string text in texts)
+        {
+            int found = output.IndexOf(text, at);
+            Assert.True(found >= 0, "missing after " + at + ": " + text);
+            at = found + text.Length;
+        }
+    }
+
+}
