@@ -40,6 +40,12 @@ public class Commands
             case "release":
                 Release();
                 break;
+            case "touch":
+                Fingers(TouchPhase.Moved, new Vector3(Number(words[1]), Number(words[2])), new Vector3(Number(words[3]), Number(words[4])));
+                break;
+            case "untouch":
+                Fingers(TouchPhase.Ended);
+                break;
             case "key":
                 KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), rest, true);
                 Input.HostSetKey(key, true);
@@ -79,10 +85,17 @@ public class Commands
             Host.Out.WriteLine("no active object " + name);
             return false;
         }
+        // Of the cameras that see its layer, one that has it in view first (the video prompt's camera sees UI too).
         Camera camera = Camera.allCameras.Where(c => c.enabled && c.gameObject.activeInHierarchy && (c.cullingMask & (1 << target.layer)) != 0)
-            .OrderByDescending(c => c.depth).FirstOrDefault() ?? Camera.main;
+            .OrderByDescending(c => InView(c, Center(target))).ThenByDescending(c => c.depth).FirstOrDefault() ?? Camera.main;
         Mouse(camera, Center(target));
         return true;
+    }
+
+    static bool InView(Camera camera, Vector3 world)
+    {
+        Vector3 screen = camera.WorldToScreenPoint(world);
+        return screen.x >= 0 && screen.x <= Screen.width && screen.y >= 0 && screen.y <= Screen.height;
     }
 
     static Vector3 Center(GameObject target)
@@ -120,6 +133,24 @@ public class Commands
     {
         Input.HostSetButton(0, false);
         Host.Step();
+    }
+
+    static Vector2[] fingers = new Vector2[0];
+
+    // Fingers on the screen at world points for one frame (put down, or moved from where they were; none: lifted),
+    // then held still; the mouse position follows the first finger, its buttons stay up.
+    static void Fingers(TouchPhase phase, params Vector3[] world)
+    {
+        Vector2[] now = world.Length > 0 ? world.Select(w => (Vector2)WorldCamera().WorldToScreenPoint(w)).ToArray() : fingers;
+        bool began = fingers.Length != now.Length;
+        if (now.Length > 0)
+        {
+            Input.HostSetMouse(now[0]);
+        }
+        Input.HostSetTouches(now.Select((p, i) => new Touch(i, p, began ? Vector2.zero : p - fingers[i], began ? TouchPhase.Began : phase)).ToArray());
+        Host.Step();
+        fingers = phase == TouchPhase.Ended ? new Vector2[0] : now;
+        Input.HostSetTouches(fingers.Select((p, i) => new Touch(i, p, Vector2.zero, TouchPhase.Stationary)).ToArray());
     }
 
     // Prints the scene and every active text.

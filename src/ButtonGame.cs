@@ -631,11 +631,13 @@ public class ButtonGame : MonoBehaviour
                         {
                             if (AdColonyControllerB.instan.IsLoadVideoAdcolonyForGift())
                             {
+                                // The tap on the prompt's Yes overwrites hitBuyFireCreacker before the video ends.
+                                RaycastHit hitRestart = hitBuyFireCreacker;
                                 AdColonyControllerB.instan.ShowAdColony(new GiftVideo(0, 0, 0, true), () =>
                                 {
                                     CallSoundPlaySingle(clipButton);
                                     StartCoroutine(LoadSceneMenu("GamePlay"));
-                                    StateButtonEndGame(hitBuyFireCreacker);
+                                    StateButtonEndGame(hitRestart);
                                 });
                             }
                         }

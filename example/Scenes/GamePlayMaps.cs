@@ -15,6 +15,8 @@ public static class GamePlayMaps
         GameObject robot = Enemy("EnemyRobot", 150, 20, false);
         GameObject boat = Enemy("EnemyBoat", 100, 15, true);
         GameObject[] kinds = { soldier, robot };
+        // Map 1's tutorial steps wait for strong enemies: tanks.
+        GameObject[] tutorialKinds = { soldier, robot, Enemy("EnemyTank", 400, 30, false) };
         // Roads run from off the left edge into the view; the last marker is the end that costs a life.
         Vector2[] road1 = { new Vector2(-5.5f, 0.8f), new Vector2(-2, 0.8f), new Vector2(0, -0.4f), new Vector2(2.8f, -0.4f) };
         Vector2[] road2 = { new Vector2(-5.5f, -0.6f), new Vector2(-1, -0.6f), new Vector2(1, 0.8f), new Vector2(2.8f, 0.8f) };
@@ -24,7 +26,7 @@ public static class GamePlayMaps
         Vector2[] lands3 = { new Vector2(-3.5f, -0.3f), new Vector2(-1, 1.3f), new Vector2(1.5f, 0.6f), new Vector2(-1, -1.1f) };
         return new[]
         {
-            Map("Map1", road1, null, lands1, kinds, boat, false, Wave(1, 3), Wave(1, 2, 2, 2)),
+            Map("Map1", road1, null, lands1, tutorialKinds, boat, false, Wave(3, 3, 1, 3), Wave(2, 3, 3, 3)),
             Map("Map2", road2, null, lands2, kinds, boat, false, Wave(1, 3), Wave(1, 2, 2, 2)),
             Map("Map3", road1, sea, lands3, kinds, boat, false, Wave(1, 10), Wave(1, 10), Wave(2, 10)),
             Map("Map4", road2, null, lands2, kinds, boat, false, Wave(1, 3), Wave(1, 2, 2, 2)),
@@ -61,13 +63,15 @@ public static class GamePlayMaps
         List<GameObject> landObjects = new List<GameObject>();
         foreach (Vector2 land in lands)
         {
-            // The land shows while a firecracker is dragged; its collider's parent is the land it stands on.
+            // The land's sign shows while a firecracker is dragged; its collider's parent is the land it stands on
+            // (items 7 and 8 go under it, so the land stays active).
             GameObject pad = Obj("Land", map, land.x, land.y);
             GameObject area = Obj("LandArea", pad);
             area.layer = Layers.Land;
             area.AddComponent<BoxCollider2D>().size = new Vector2(1.4f, 0.6f);
-            pad.SetActive(false);
-            landObjects.Add(pad);
+            GameObject sign = Obj("LandSign", pad);
+            sign.SetActive(false);
+            landObjects.Add(sign);
         }
         CrateDataMap data = ScriptableObject.CreateInstance<CrateDataMap>();
         data.parameterMap.AddRange(waves);

@@ -34,6 +34,12 @@ public static class GamePlayScene
         GameObject[] maps = GamePlayMaps.Build();
         Buttons = GamePlayUi.Buttons(GamePlayTowers.Build());
         Game = GamePlayUi.Controller(maps);
+        GamePlayItems.Slots(Buttons);
+        GamePlayShop.GetMoney(Game);
+        GamePlaySettings.Build();
+        GamePlayTutorial.Build();
+        GamePlayCamera.Build(main, Zoom, Game, Buttons);
+        GamePlayMoving.Build(maps, Buttons);
         Activate();
     }
 }

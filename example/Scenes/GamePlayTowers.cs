@@ -24,7 +24,7 @@ public static class GamePlayTowers
         };
     }
 
-    static GameObject Dragger<T>(string kind, string name, int price, System.Action<GameObject, T> cartridges) where T : ParentFireCreacker
+    public static GameObject Dragger<T>(string kind, string name, int price, System.Action<GameObject, T> cartridges) where T : ParentFireCreacker
     {
         GameObject dragger = Prefab("Drag" + kind);
         GameObject tower = Obj(kind, dragger);

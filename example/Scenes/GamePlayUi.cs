@@ -35,7 +35,8 @@ public static class GamePlayUi
     }
 
     // Sound, shop, the enemies' figures, and the parts of later jobs that the code reads every frame (tutorial,
-    // hints, information board, the heart video, the direction arrows), with only the fields these jobs touch.
+    // hints, the heart video, the direction arrows), with only the fields these jobs touch (the information board is
+    // GamePlaySettings').
     public static void Services()
     {
         GameObject soundManager = Obj("SoundManager");
@@ -49,19 +50,16 @@ public static class GamePlayUi
             "clipMusic", new[] { Clip("Music", 120) }, "clipUpLevel", Clip("UpLevel"), "clipUpComplete", Clip("UpComplete"),
             "clipHellFire", Clip("HellFire"), "clipButtonTargetNearest", Clip("Target"), "clipButtonTargetStrongest", Clip("Target"),
             "clipButtonTargetWeakest", Clip("Target"), "clipButtonSell", Clip("Sell"), "textButtonSoundNormal", sound, "textButtonSoundTrack", music);
-        GameObject shop = Obj("ShopController");
-        Transform shopOff = Obj("ShopOff", shop, 0, 50).transform;
-        shop.Add<ShopController>("speedMove", 40f, "obj_Shop", Obj("Shop", shop, 0, 50), "tra_Enable", Obj("ShopOn", shop, 0, 40).transform,
-            "tra_posOff", shopOff);
+        ChoseItem[] tray = GamePlayItems.Tray();
+        GamePlayShop.Build(tray);
         Obj("SetInformation").Add<SetInformation>();
-        Obj("Tutorial").Add<Tutorial>();
-        GameObject hints = Obj("TutoClickVideo");
-        hints.Add<TutoClickVideo>("tutoButtonSetting", Obj("TutoButtonSetting", hints));
-        Obj("BoardInformation", (Transform)null, 0, 40).Add<BoardInformation>();
+        GamePlayTutorial.Services(tray);
         GameObject heart = Button("VideoToGetHeart", Obj("HeartVideo", (Transform)null, 0, 20), -1.4f, 2.7f, 0.4f, 0.4f, Layers.Button);
         GameObject plus = Obj("ButtonPlus", heart);
-        heart.Add<VideoToGetHeart>("aniButtonPlus", plus.AddComponent<Animator>(), "objPobUp", Inactive("PobupHeart", heart),
+        // Its button (an NGUI button in the scene) asks for the video.
+        VideoToGetHeart video = heart.Add<VideoToGetHeart>("aniButtonPlus", plus.AddComponent<Animator>(), "objPobUp", Inactive("PobupHeart", heart),
             "camera1", GamePlayScene.ButtonCamera, "objButtonPlus", plus);
+        heart.AddComponent<UIButton>().onClick.Add(new EventDelegate(video.OnVideoToAddHeart));
         GameObject arrows = Obj("DirectionEnemyControl");
         arrows.Add<DirectionEnemyControl>("cameZoomMove", GamePlayScene.Zoom,
             "posBoudaryDirection", Obj("BoundaryDirection", arrows, -4.9f, -2.6f).transform,
@@ -225,7 +223,6 @@ public static class GamePlayUi
             "labelGcoin", Text("Gcoin", t, "", 1.2f, 2.7f),
             "labelCountTimeNextWave", Text("NextWave", t, "", 0, 1.6f), "tex_NumberEnemyInWave", Text("EnemyCount", count.transform, ""),
             "tex_GCoin", gcoinWin, "spriteWin", Sprite(), "spritePause", Sprite(), "spriteYouLose", Sprite(),
-            // No tutorial hand is up (the camera's controller, a later part, sets this by map).
-            "layerFireCracker", 1 << Layers.FireCreacker, "isOffHand", true);
+            "layerFireCracker", 1 << Layers.FireCreacker);
     }
 }

@@ -6,15 +6,17 @@ public static class StartScene
 {
     public static void Build()
     {
-        Obj("AdMobClass").Add<AdMobClass>("leaderBoardID", "CgkI_leaderboard_maps");
+        GameObject adMob = Obj("AdMobClass");
+        adMob.Add<AdMobClass>("leaderBoardID", "CgkI_leaderboard_maps");
         GameObject video = Obj("AdColonyControllerB");
         // BoardShowVideo's prompt, seen by its own camera far from the scenes' objects.
         Camera camera2D = Camera("Camera2D", 100, 100, 2.4f, 1 << Layers.UI, 5);
         camera2D.transform.SetParent(video.transform, true);
         GameObject board = Obj("BoardShowVideo", video, 100, 100);
         GameObject prompt = Obj("PromptVideo", board);
-        GameObject yes = Obj("Yes", prompt, -0.8f, -1);
-        GameObject no = Obj("No", prompt, 0.8f, -1);
+        // Low on the screen, clear of the GamePlay buttons under the same screen points (a tap reaches them too).
+        GameObject yes = Obj("Yes", prompt, -0.8f, -1.6f);
+        GameObject no = Obj("No", prompt, 0.8f, -1.6f);
         foreach (GameObject button in new[] { yes, no })
         {
             button.layer = Layers.UI;
@@ -30,7 +32,8 @@ public static class StartScene
         Obj("FBManager").Add<FBManager>();
         Obj("InAppSettingGcoin").Add<InAppSettingGcoin>();
         Obj("Purchaser").Add<Purchaser>();
-        Obj("GoogleAds").Add<GoogleAds>("androidIdInterstitial", "ca-app-interstitial");
+        // Kept with AdMobClass through the scene loads: its Update counts the time between interstitials.
+        Obj("GoogleAds", adMob).Add<GoogleAds>("androidIdInterstitial", "ca-app-interstitial", "timeShowAds", 15f);
         Obj("GoogleServices").Add<GoogleServices>("HIGHSCORES_LEADERBOARD_ID_ENDLESS", "CgkI_leaderboard_maps");
         Obj("SetInformation").Add<SetInformation>();
         Activate();
