@@ -55,7 +55,7 @@ public sealed class InProcessLevel : IDisposable
     }
 }
 
-[Collection("GamePlay rules")]
+[Collection("In process")]
 public class GamePlayCameraTests
 {
     static Transform Camera => GamePlayScene.Zoom.transform;

@@ -98,7 +98,7 @@ public class GamePlayItemsTests
 }
 
 // The rules those jobs rest on, on the game's own classes in this process (no frame loop).
-[Collection("GamePlay rules")]
+[Collection("In process")]
 public class GamePlayItemsRuleTests
 {
     static GameObject Inactive()

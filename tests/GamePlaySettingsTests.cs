@@ -100,7 +100,7 @@ public class GamePlaySettingsTests
 }
 
 // The rules those jobs rest on, on the game's own classes in this process (no frame loop).
-[Collection("GamePlay rules")]
+[Collection("In process")]
 public class GamePlaySettingsRuleTests
 {
     static void FreshPrefs()

@@ -113,13 +113,14 @@ public class GamePlayTests
     }
 }
 
-// The rules the jobs rest on, run in this process on the game's own classes (no frame loop), alone.
-[CollectionDefinition("GamePlay rules", DisableParallelization = true)]
-public class GamePlayRulesCollection
+// Tests that run the game's code in this process share the engine's statics: they run alone.
+[CollectionDefinition("In process", DisableParallelization = true)]
+public class InProcessCollection
 {
 }
 
-[Collection("GamePlay rules")]
+// The rules the jobs rest on, run in this process on the game's own classes (no frame loop).
+[Collection("In process")]
 public class GamePlayRuleTests
 {
     static GameObject Inactive()

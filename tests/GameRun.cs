@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
-using UnityEngine;
 
 // Runs the example program (`dotnet run --project example`'s build) on a fresh preferences folder,
 // feeds it commands and returns what it printed.
@@ -22,21 +23,18 @@ public class GameRun : IDisposable
         Directory.CreateDirectory(PrefsFolder);
     }
 
-    // Saves preferences before the game starts, as an earlier session of the game would have.
+    // Saves preferences before the game starts, as an earlier session of the game would have (the prefs file:
+    // key -> [type, text]; written here, not through PlayerPrefs, which the in-process tests use meanwhile).
     public GameRun Prefs(params object[] keysAndValues)
     {
-        PlayerPrefs.HostUseFolder(PrefsFolder);
+        Dictionary<string, string[]> prefs = new Dictionary<string, string[]>();
         for (int i = 0; i < keysAndValues.Length; i += 2)
         {
-            string key = (string)keysAndValues[i];
-            switch (keysAndValues[i + 1])
-            {
-                case int number: PlayerPrefs.SetInt(key, number); break;
-                case float real: PlayerPrefs.SetFloat(key, real); break;
-                default: PlayerPrefs.SetString(key, keysAndValues[i + 1].ToString()); break;
-            }
+            object value = keysAndValues[i + 1];
+            string type = value is int ? "int" : value is float ? "float" : "string";
+            prefs[(string)keysAndValues[i]] = new[] { type, Convert.ToString(value, CultureInfo.InvariantCulture) };
         }
-        PlayerPrefs.Save();
+        File.WriteAllText(Path.Combine(PrefsFolder, "playerprefs.json"), JsonSerializer.Serialize(prefs));
         return this;
     }
 

@@ -6,7 +6,7 @@ using static InProcessLevel;
 using static Steps;
 
 // The maps' moving parts (D1), in this process: only their positions show them.
-[Collection("GamePlay rules")]
+[Collection("In process")]
 public class MovingPartsTests
 {
     // D1 on the bonus map: the night fades out; lands float along the river (a tower on one goes with it, its shadow

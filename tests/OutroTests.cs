@@ -4,6 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The outro, run in this process (only the last map's win loads it): the example's scene registry and commands.
+[Collection("In process")]
 public class OutroTests : IDisposable
 {
     static bool registered;

@@ -77,7 +77,7 @@ public class TutorialTests
 }
 
 // The branches of the tutorial and the hint machine that the walks don't take, on the game's own classes.
-[Collection("GamePlay rules")]
+[Collection("In process")]
 public class TutorialRuleTests
 {
     static object Call(object target, string method, params object[] args)
