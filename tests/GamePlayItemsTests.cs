@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Steps;
@@ -101,21 +99,9 @@ public class GamePlayItemsTests
 [Collection("In process")]
 public class GamePlayItemsRuleTests
 {
-    static GameObject Inactive()
-    {
-        GameObject obj = new GameObject("Test");
-        obj.SetActive(false);
-        return obj;
-    }
-
-    static object Call(object target, string method, params object[] args)
-    {
-        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-    }
-
     static GameController Game(int map)
     {
-        PlayerPrefs.HostUseFolder(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
+        FreshPrefs();
         GameController game = Inactive().AddComponent<GameController>().Set("labelGcoin", Inactive().AddComponent<TextMesh>());
         game.mapIndex = map;
         GameController.instan = game;

@@ -103,18 +103,6 @@ public class GamePlaySettingsTests
 [Collection("In process")]
 public class GamePlaySettingsRuleTests
 {
-    static void FreshPrefs()
-    {
-        PlayerPrefs.HostUseFolder(Path.Combine(Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N")));
-    }
-
-    static GameObject Inactive()
-    {
-        GameObject obj = new GameObject("Test");
-        obj.SetActive(false);
-        return obj;
-    }
-
     // Each toggle flips the saved flag and says the new state: effects off disables their sources, music off mutes it.
     [Fact]
     public void SoundAndMusicTogglesAreSavedAndReadBack()

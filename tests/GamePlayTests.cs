@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -123,18 +122,6 @@ public class InProcessCollection
 [Collection("In process")]
 public class GamePlayRuleTests
 {
-    static GameObject Inactive()
-    {
-        GameObject obj = new GameObject("Test");
-        obj.SetActive(false);
-        return obj;
-    }
-
-    static object Call(object target, string method, params object[] args)
-    {
-        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-    }
-
     // Stars by lives left of 30 (30 lives, five stars, is the win's test), and the gcoin each star pays.
     [Fact]
     public void StarsFollowTheLivesLeftAndEachPaysItsGcoin()

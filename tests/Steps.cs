@@ -1,6 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 // Command sequences and output checks that the GamePlay tests share.
@@ -41,4 +44,24 @@ public static class Steps
         }
     }
 
+
+    // In-process tests: an inactive object to hang the game's components on (no Awake until active).
+    public static GameObject Inactive()
+    {
+        GameObject obj = new GameObject("Test");
+        obj.SetActive(false);
+        return obj;
+    }
+
+    // Calls one of the game's own methods, private or public.
+    public static object Call(object target, string method, params object[] args)
+    {
+        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+    }
+
+    // The in-process game's preferences in a fresh folder.
+    public static void FreshPrefs()
+    {
+        PlayerPrefs.HostUseFolder(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
+    }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Steps;
@@ -80,11 +79,6 @@ public class TutorialTests
 [Collection("In process")]
 public class TutorialRuleTests
 {
-    static object Call(object target, string method, params object[] args)
-    {
-        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-    }
-
     static GameObject At(float x, string name = "Test")
     {
         GameObject obj = new GameObject(name);
