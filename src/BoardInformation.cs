@@ -47,7 +47,7 @@ public class BoardInformation : MonoBehaviour
 
     /// <summary>
     /// Gcoin price of the firecracker's next saved level: row index of SetInformation.SetUpFC,
-    /// column GameData.GetLevelIndex. Indexes outside 1 to 6 fall back to the sixth row.
+    /// column GameData.GetLevelIndex.
     /// </summary>
     public int GetPriceFC(int index)
     {

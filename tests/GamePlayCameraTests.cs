@@ -18,6 +18,15 @@ public sealed class InProcessLevel : IDisposable
     {
         Host.Out = output;
         PlayerPrefs.HostUseFolder(prefs);
+        Start();
+        PlayerPrefs.SetInt("Map", map);
+        Time.timeScale = 1;
+        Host.LoadFirstScene("GamePlay");
+    }
+
+    // The registry and the start scene's services, once a test run.
+    public static void Start()
+    {
         if (!started)
         {
             started = true;
@@ -25,9 +34,6 @@ public sealed class InProcessLevel : IDisposable
             Host.RegisterScene("Empty", () => { });
             Scenes.Start();
         }
-        PlayerPrefs.SetInt("Map", map);
-        Time.timeScale = 1;
-        Host.LoadFirstScene("GamePlay");
     }
 
     public string Run(params string[] lines)

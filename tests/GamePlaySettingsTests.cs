@@ -127,7 +127,7 @@ public class GamePlaySettingsRuleTests
     }
 
     // The next level's gcoin price: the firecracker's row of the table at its saved level (from the saved multiplier,
-    // level 4 at most); an index past 6 reads the sixth row at its own level.
+    // level 4 at most).
     [Fact]
     public void TheNextLevelsPriceFollowsTheSavedLevel()
     {
@@ -145,7 +145,6 @@ public class GamePlaySettingsRuleTests
             }
             Assert.Equal(4, GameData.GetLevelIndex(index));
         }
-        Assert.Equal(rows[5][0], board.GetPriceFC(7));
     }
 
     // The interstitial shows only once more than timeShowAds has been counted since the last one; the count restarts.

@@ -122,6 +122,11 @@ public class InProcessCollection
 [Collection("In process")]
 public class GamePlayRuleTests
 {
+    public GamePlayRuleTests()
+    {
+        FreshPrefs();
+    }
+
     // Stars by lives left of 30 (30 lives, five stars, is the win's test), and the gcoin each star pays.
     [Fact]
     public void StarsFollowTheLivesLeftAndEachPaysItsGcoin()

@@ -17,6 +17,14 @@ public class GameRun : IDisposable
     public readonly string PrefsFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
     string clock;
+    static readonly Lazy<int> ClosedPort = new Lazy<int>(() =>
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    });
 
     public GameRun()
     {
@@ -44,7 +52,8 @@ public class GameRun : IDisposable
         ProcessStartInfo start = new ProcessStartInfo(clock == null ? "dotnet" : "faketime", clock == null ? new[] { program } : new[] { clock, "dotnet", program });
         start.RedirectStandardInput = start.RedirectStandardOutput = true;
         start.Environment["GAME_PREFS_DIR"] = PrefsFolder;
-        start.Environment.Remove("http_proxy");
+        // Offline unless Internet(): the proxy is a port on this machine that nobody answers.
+        start.Environment["http_proxy"] = "http://127.0.0.1:" + ClosedPort.Value;
         foreach (KeyValuePair<string, string> pair in Environment)
         {
             start.Environment[pair.Key] = pair.Value;

@@ -141,11 +141,11 @@ public class MenuTests
     [Fact]
     public void TheSundayOfferCountsDownToMidnight()
     {
-        using GameRun game = new GameRun().Clock("2026-12-13 23:59:50");
-        string output = game.Run("show", "wait 12", "show");
+        using GameRun game = new GameRun().Clock("2026-12-13 23:58:10");
+        string output = game.Run("show", "wait 125", "show");
         string sunday = output.Substring(0, output.LastIndexOf("scene Menu"));
         Assert.Contains("SundayOffer: SUNDAY OFFER", sunday);
-        Assert.Matches("TimeOffer: 00:00:(0\\d|10)", sunday);
+        Assert.Matches("TimeOffer: 00:0[01]:\\d\\d", sunday);
         Assert.DoesNotContain("\nOffer:", sunday);
         Assert.Contains("\nOffer: GCOIN OFFER", LastShow(output));
         Assert.DoesNotContain("SundayOffer", LastShow(output));

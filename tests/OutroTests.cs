@@ -2,23 +2,20 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Steps;
 
 // The outro, run in this process (only the last map's win loads it): the example's scene registry and commands.
 [Collection("In process")]
 public class OutroTests : IDisposable
 {
-    static bool registered;
     readonly StringWriter output = new StringWriter();
     readonly Commands commands = new Commands();
 
     public OutroTests()
     {
-        if (!registered)
-        {
-            Scenes.Register();
-            registered = true;
-        }
+        FreshPrefs();
         Host.Out = output;
+        InProcessLevel.Start();
         // What the game's way in (ButtonGame.LoadSceneMenu) leaves behind.
         Time.timeScale = 1;
         Host.LoadFirstScene("SceneOutro");

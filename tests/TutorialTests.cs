@@ -79,6 +79,11 @@ public class TutorialTests
 [Collection("In process")]
 public class TutorialRuleTests
 {
+    public TutorialRuleTests()
+    {
+        FreshPrefs();
+    }
+
     static GameObject At(float x, string name = "Test")
     {
         GameObject obj = new GameObject(name);
