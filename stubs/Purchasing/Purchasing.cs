@@ -60,9 +60,6 @@ namespace UnityEngine.Purchasing
     {
         private static readonly StandardPurchasingModule instance = new StandardPurchasingModule();
 
-        // Off: every purchase is answered unpaid. Only a test sets this, to have purchases approved.
-        public static bool HostApprovePurchases;
-
         public static StandardPurchasingModule Instance()
         {
             return instance;
@@ -149,11 +146,6 @@ namespace UnityEngine.Purchasing
 
     public class PurchaseEventArgs
     {
-        internal PurchaseEventArgs(Product purchasedProduct)
-        {
-            this.purchasedProduct = purchasedProduct;
-        }
-
         public Product purchasedProduct { get; private set; }
     }
 
@@ -176,12 +168,6 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(Product product)
         {
-            if (StandardPurchasingModule.HostApprovePurchases)
-            {
-                Host.Out.WriteLine("purchase " + product.definition.id + ": paid");
-                listener.ProcessPurchase(new PurchaseEventArgs(product));
-                return;
-            }
             Host.Out.WriteLine("purchase " + product.definition.id + ": unpaid");
             listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
         }

@@ -51,8 +51,6 @@ namespace UnityEngine
                     result = new AndroidJavaObject("android.content.pm.PackageManager", "packageManager");
                     break;
                 case "getInstalledPackages":
-                case "getInstalledApplications":
-                case "queryIntentActivities":
                     result = new AndroidJavaObject("java.util.List", "[]");
                     break;
                 case "getLaunchIntentForPackage":
@@ -63,9 +61,6 @@ namespace UnityEngine
                     break;
                 case "get":
                     throw new AndroidJavaException("java.lang.IndexOutOfBoundsException: Index: " + Join(args) + ", Size: 0");
-                case "toString":
-                    result = ToString();
-                    break;
                 default:
                     if (className == "android.content.Intent")
                     {
@@ -118,7 +113,7 @@ namespace UnityEngine
             if (typeof(T) == typeof(AndroidJavaObject))
             {
                 string made = className == "android.net.Uri" && methodName == "parse" ? Join(args) : className + "." + methodName + "(" + Join(args) + ")";
-                result = new AndroidJavaObject(methodName == "createChooser" ? "android.content.Intent" : "java.lang.Object", made);
+                result = new AndroidJavaObject("java.lang.Object", made);
             }
             return result is T ? (T)result : default(T);
         }

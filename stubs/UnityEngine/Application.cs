@@ -43,11 +43,6 @@ namespace UnityEngine
             get { return Host.activeSceneIndex; }
         }
 
-        public static string loadedLevelName
-        {
-            get { return Host.activeSceneName; }
-        }
-
         public static void LoadLevel(string name)
         {
             Host.RequestLoad(name);

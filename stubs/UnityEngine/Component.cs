@@ -122,11 +122,6 @@ namespace UnityEngine
             Host.StopCoroutines(this, c => c.root == routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this, c => true);
-        }
-
         public void Invoke(string methodName, float time)
         {
             Host.AddInvoke(this, methodName, time, -1f);

@@ -37,10 +37,5 @@ namespace UnityEngine
         {
             Write(message);
         }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write(string.Format(format, args));
-        }
     }
 }

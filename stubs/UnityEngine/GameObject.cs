@@ -212,26 +212,14 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag)
         {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
             foreach (GameObject go in Host.AllObjects)
             {
                 if (go.tag == tag && go.activeInHierarchy)
                 {
-                    list.Add(go);
+                    return go;
                 }
             }
-            return list.ToArray();
+            return null;
         }
     }
 }

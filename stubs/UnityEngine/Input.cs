@@ -48,9 +48,6 @@ namespace UnityEngine
         private static readonly bool[] buttonDown = new bool[3];
         private static readonly bool[] buttonUp = new bool[3];
         private static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> keysWas = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         private static Touch[] touchList = new Touch[0];
 
         public static Vector3 mousePosition { get { return mouse; } }
@@ -61,8 +58,6 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) { return Valid(button) && buttonUp[button]; }
 
         public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
         public static Touch GetTouch(int index)
         {
@@ -123,24 +118,6 @@ namespace UnityEngine
                 buttonUp[i] = !buttonHeld[i] && buttonWas[i];
                 buttonWas[i] = buttonHeld[i];
             }
-            keysDown.Clear();
-            keysUp.Clear();
-            foreach (KeyCode k in keysHeld)
-            {
-                if (!keysWas.Contains(k))
-                {
-                    keysDown.Add(k);
-                }
-            }
-            foreach (KeyCode k in keysWas)
-            {
-                if (!keysHeld.Contains(k))
-                {
-                    keysUp.Add(k);
-                }
-            }
-            keysWas.Clear();
-            keysWas.UnionWith(keysHeld);
             mouseDelta = mouse - mouseLastFrame;
             mouseLastFrame = mouse;
         }

@@ -35,12 +35,6 @@ namespace UnityEngine
             return -1;
         }
 
-        public static string LayerToName(int layer)
-        {
-            string name;
-            return layers.TryGetValue(layer, out name) ? name : "";
-        }
-
         public static int GetMask(params string[] layerNames)
         {
             int bits = 0;

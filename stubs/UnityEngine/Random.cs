@@ -3,9 +3,7 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static System.Random rng = new System.Random(0);
-
-        public static void InitState(int seed) { rng = new System.Random(seed); }
+        private static readonly System.Random rng = new System.Random(0);
 
         // Maximum excluded (with the ends swapped, min is the one included); an empty range gives min.
         public static int Range(int min, int max)

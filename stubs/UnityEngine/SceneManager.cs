@@ -4,7 +4,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
@@ -21,7 +20,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { name = Host.activeSceneName, buildIndex = Host.activeSceneIndex };
+            return new Scene { name = Host.activeSceneName };
         }
     }
 }
