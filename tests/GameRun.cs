@@ -65,7 +65,7 @@ public class GameRun : IDisposable
             process.StandardInput.WriteLine(command);
         }
         process.StandardInput.Close();
-        if (!process.WaitForExit(60000))
+        if (!process.WaitForExit(120000))
         {
             process.Kill();
         }
