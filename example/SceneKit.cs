@@ -31,6 +31,14 @@ public static class SceneKit
         return Obj(name, parent.transform, x, y, z);
     }
 
+    // A child that starts inactive (the code shows it).
+    public static GameObject Inactive(string name, GameObject parent, float x = 0, float y = 0)
+    {
+        GameObject obj = Obj(name, parent, x, y);
+        obj.SetActive(false);
+        return obj;
+    }
+
     // Activates every root made since the last call (the scene is loaded).
     public static void Activate()
     {

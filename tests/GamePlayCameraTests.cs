@@ -14,14 +14,25 @@ public sealed class InProcessLevel : IDisposable
     readonly StringWriter output = new StringWriter();
     readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-    public InProcessLevel(int map)
+    public InProcessLevel(int map) : this("GamePlay", map)
+    {
+    }
+
+    // The scene as the game's way in leaves it: the saved map, time at 1 (ButtonGame.LoadSceneMenu).
+    public InProcessLevel(string scene, int map = 1)
     {
         Host.Out = output;
         PlayerPrefs.HostUseFolder(prefs);
         Start();
         PlayerPrefs.SetInt("Map", map);
         Time.timeScale = 1;
-        Host.LoadFirstScene("GamePlay");
+        Host.LoadFirstScene(scene);
+    }
+
+    // Everything printed since the scene was loaded.
+    public string Printed
+    {
+        get { return output.ToString(); }
     }
 
     // The registry and the start scene's services, once a test run.

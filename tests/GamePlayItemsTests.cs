@@ -11,7 +11,7 @@ public class GamePlayItemsTests
     // Drag item n from the tray onto (x, y) of the map.
     static string[] Drop(int item, float x, float y)
     {
-        return new[] { "press ButtonItem" + item, "wait 0.1", FormattableString.Invariant($"move {x} {y}"), "release", "wait 0.1" };
+        return Drag("ButtonItem" + item, x, y);
     }
 
     // Each value at these indexes is above the one before it.

@@ -8,12 +8,6 @@ using static Steps;
 // GamePlay's controls and links (G8, G13..G17) through the example program, from the menu.
 public class GamePlaySettingsTests
 {
-    // What the last `show` printed.
-    static string LastShow(string output)
-    {
-        return output.Substring(output.LastIndexOf("scene GamePlay"));
-    }
-
     // G8: pause holds the wave's countdown and brings it back, 2x runs it twice as fast, the settings stop time; the
     // sound and music choices are saved and kept on the next start; Back opens the menu.
     [Fact]
@@ -42,7 +36,7 @@ public class GamePlaySettingsTests
         InOrder(output, "Gcoin: 7000", "UpLevel: Up Level 1000", "InforName: MINIGUN", "Level: 1", "Gcoin: 1000", "UpLevel: Up Level 12000",
             "InforName: ROCKET", "Level: 2", "InforName: MILITARY ROBOT", "Health: 345", "B_ItemGcoin1: 9000 GCOIN", "Gcoin: 1000",
             "UpLevel: Up Level 10000", "InforName: LIGHTNING", "Coin=1000", "FireCrackerrrr4=1.08");
-        string last = LastShow(output);
+        string last = LastShow(output, "scene GamePlay");
         Assert.DoesNotContain("InforName", last);
         Assert.Contains("Sound: Sound On", last);
     }
@@ -55,7 +49,7 @@ public class GamePlaySettingsTests
         string output = game.Run(Play("2", "tap ButtonSetting", "tap ScreenShot", "show", "wait 1.5", "show"));
         InOrder(output, "ScreenShotFlash: FLASH", "startActivity android.content.Intent(android.intent.action.SEND) setType(image/png) "
             + "putExtra(android.intent.extra.TEXT, " + GameData.linkShareAndroid + ") putExtra(android.intent.extra.STREAM, file://");
-        Assert.DoesNotContain("ScreenShotFlash", LastShow(output));
+        Assert.DoesNotContain("ScreenShotFlash", LastShow(output, "scene GamePlay"));
         Assert.True(File.Exists(Path.Combine(game.PrefsFolder, "screenshot.png")));
     }
 

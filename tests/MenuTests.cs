@@ -1,16 +1,11 @@
 using System;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Steps;
 
 // The Menu's jobs (M2..M11) through the example program, and the rules they rest on.
 public class MenuTests
 {
-    // The text after the last `show` of the run.
-    static string LastShow(string output)
-    {
-        return output.Substring(output.LastIndexOf("scene "));
-    }
-
     // M2: an unlocked map starts GamePlay on it; a locked map and a name that is no number do nothing.
     [Fact]
     public void PlayThenAnUnlockedMapStartsItAndOthersDoNothing()

@@ -1,40 +1,21 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
-using static Steps;
 
 // The outro, run in this process (only the last map's win loads it): the example's scene registry and commands.
 [Collection("In process")]
 public class OutroTests : IDisposable
 {
-    readonly StringWriter output = new StringWriter();
-    readonly Commands commands = new Commands();
-
-    public OutroTests()
-    {
-        FreshPrefs();
-        Host.Out = output;
-        InProcessLevel.Start();
-        // What the game's way in (ButtonGame.LoadSceneMenu) leaves behind.
-        Time.timeScale = 1;
-        Host.LoadFirstScene("SceneOutro");
-    }
+    readonly InProcessLevel level = new InProcessLevel("SceneOutro");
 
     public void Dispose()
     {
-        commands.Execute("release");
-        Host.Out = Console.Out;
+        level.Dispose();
     }
 
     string Run(params string[] lines)
     {
-        int start = output.GetStringBuilder().Length;
-        foreach (string line in lines)
-        {
-            commands.Execute(line);
-        }
-        return output.ToString().Substring(start).Replace("\r", "");
+        return level.Run(lines);
     }
 
     static float TextY()
@@ -61,7 +42,7 @@ public class OutroTests : IDisposable
         Run("wait 1");
         Assert.Equal(y + 0.6f, TextY(), 3);
 
-        Assert.DoesNotContain("Play particle", output.ToString());
+        Assert.DoesNotContain("Play particle", level.Printed);
         Assert.Contains("Play particle: True", Run("wait 1.5"));
         Assert.True(GameObject.Find("Particle1").GetComponent<ParticleSystem>().isPlaying);
         Assert.NotNull(GameObject.Find("Particle3"));

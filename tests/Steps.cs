@@ -18,7 +18,19 @@ public static class Steps
     // Drag a buy slot's firecracker onto (x, y) of the map.
     public static string[] Place(int slot, float x, float y)
     {
-        return new[] { "press Button_BuyFireCreacker" + slot, "wait 0.1", FormattableString.Invariant($"move {x} {y}"), "release", "wait 0.1" };
+        return Drag("Button_BuyFireCreacker" + slot, x, y);
+    }
+
+    // Drag what the button gives onto (x, y) of the map (the dragged object starts its first frame after the press).
+    public static string[] Drag(string button, float x, float y)
+    {
+        return new[] { "press " + button, "wait 0.1", FormattableString.Invariant($"move {x} {y}"), "release", "wait 0.1" };
+    }
+
+    // What the last `show` printed (from its `scene` line, or from the given scene's).
+    public static string LastShow(string output, string from = "scene ")
+    {
+        return output.Substring(output.LastIndexOf(from));
     }
 
     public static string[] Join(params object[] parts)

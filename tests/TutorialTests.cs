@@ -17,7 +17,7 @@ public class TutorialTests
     // An item from the tray dragged onto the road, ahead of the enemies.
     static string[] Drag(string item)
     {
-        return new[] { "press " + item, "wait 0.1", "move -3.8 0.8", "release", "wait 0.1" };
+        return Steps.Drag(item, -3.8f, 0.8f);
     }
 
     // T1: the hand asks for a minigun (again after a drop off land); placed, the game stops with the hand on it;

@@ -66,13 +66,6 @@ public static class GamePlayItems
         buttons.Set("fireCreackerObjectStart", allDraggers, "positionBuyFireCreacker", allAt);
     }
 
-    static GameObject Inactive(string name, GameObject parent)
-    {
-        GameObject obj = Obj(name, parent);
-        obj.SetActive(false);
-        return obj;
-    }
-
     // A BombCalledFirst dragger: on release the item is let go where the finger is.
     static GameObject Drop(string name, System.Action<GameObject> make)
     {

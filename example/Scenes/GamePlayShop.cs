@@ -65,9 +65,7 @@ public static class GamePlayShop
     // A shop button: a collider on layer UI, with its caption if it has one.
     static GameObject Button(string name, GameObject parent, float x, float y, string caption)
     {
-        GameObject button = Obj(name, parent, x, y);
-        button.layer = Layers.UI;
-        button.Box(1.8f, 0.5f);
+        GameObject button = GamePlayUi.Button(name, parent, x, y, 1.8f, 0.5f, Layers.UI);
         if (caption != null)
         {
             button.AddComponent<TextMesh>().text = caption;

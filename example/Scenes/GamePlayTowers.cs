@@ -59,13 +59,6 @@ public static class GamePlayTowers
         return dragger;
     }
 
-    static GameObject Inactive(string name, GameObject parent)
-    {
-        GameObject obj = Obj(name, parent);
-        obj.SetActive(false);
-        return obj;
-    }
-
     // Shots in bursts: a burst of `shots` every `delay` seconds (less at higher levels).
     static void Bursts(FireStraight fc, float delay, int shots)
     {

@@ -9,19 +9,12 @@ public static class GamePlayUi
     static TextMesh sound, music, getHealth, gcoinWin;
 
     // A tappable object: a collider on the layer its camera sees.
-    static GameObject Button(string name, GameObject parent, float x, float y, float width, float height, int layer)
+    public static GameObject Button(string name, GameObject parent, float x, float y, float width, float height, int layer)
     {
         GameObject button = Obj(name, parent, x, y);
         button.layer = layer;
         button.Box(width, height);
         return button;
-    }
-
-    static GameObject Inactive(string name, GameObject parent, float x = 0, float y = 0)
-    {
-        GameObject obj = Obj(name, parent, x, y);
-        obj.SetActive(false);
-        return obj;
     }
 
     // GameController.Awake shows the mission popup; "no internet" shows for a while when a link needs it.
