@@ -45,6 +45,7 @@ public class AdMobClass : MonoBehaviour
             instan = this;
         }
         GameData.isSetSelectLevelMap = false;
+        GameData.GetLevelMap();
         DontDestroyOnLoad(gameObject);
         StartCoroutine(CheckInternte());
         SceneManager.LoadScene("Menu");

@@ -64,7 +64,7 @@ public class GamePlayItemsTests
     }
 
     // G11: videos (ready 100 s into a level) through the prompt: under 20 lives the heart button gives 3 lives; the
-    // settings' get-money button gives 300 money, once a level; a gift level plays again after a video.
+    // settings' get-money button gives 300 money, once a level; a gift level, restarted or lost, plays again after a video.
     [Fact]
     public void VideosGiveLivesAndMoneyAndRestartAGiftLevel()
     {
@@ -77,8 +77,10 @@ public class GamePlayItemsTests
         Assert.Equal(2, output.Split("video shown").Length - 1);
 
         output = game.Run("tap btnGift", "wait 1", "tap btnGiftYes", "wait 2", "tap ButtonSetting", "tap Restart", "show", "tap Yes", "wait 3",
-            "show");
-        InOrder(output, "TextVideo: View This Ad To Play Again", "MapName: GIFT", "video shown", "scene GamePlay\nscene GamePlay", "MapName: GIFT");
+            "show", "tap ButtonWave", "wait 215", "tap Restart", "show", "tap Yes", "wait 3", "show");
+        InOrder(output, "TextVideo: View This Ad To Play Again", "MapName: GIFT", "video shown", "scene GamePlay\nscene GamePlay", "MapName: GIFT",
+            "Lives: 30", "TextVideo: View This Ad To Play Again", "Lives: 0", "video shown", "scene GamePlay\nscene GamePlay", "MapName: GIFT",
+            "Lives: 30");
         Assert.DoesNotContain("Exception", output);
     }
 

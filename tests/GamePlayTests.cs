@@ -228,3 +228,31 @@ public class GamePlayRuleTests
         }
     }
 }
+
+// G2's buy slots, whose colours only the objects show: a level run in this process.
+[Collection("In process")]
+public class BuySlotColourTests
+{
+    static readonly Color Grey = new Color(0.5f, 0.5f, 0.5f), White = new Color(1, 1, 1);
+
+    static void Coloured(int slot, Color colour)
+    {
+        Assert.Equal(colour, InProcessLevel.Active("Button_BuyFireCreacker" + slot).GetComponent<UITexture>().color);
+        Assert.Equal(colour, InProcessLevel.Active("PriceFireCreacker" + slot).GetComponent<UILabel>().color);
+    }
+
+    // Map 2 (200): two laser towers (80 each) leave 40, too little for any slot; a sale (40) makes 80, enough for
+    // the first three slots only.
+    [Fact]
+    public void SlotsTooDearForTheMoneyGreyUntilTheMoneyIsThere()
+    {
+        using InProcessLevel level = new InProcessLevel(2);
+        level.Run(Join("wait 1", Place(3, -3, 0.4f), Place(3, 0.8f, -0.6f)));
+        Coloured(1, Grey);
+        Coloured(6, Grey);
+        level.Run("tap FireCreacker2", "wait 1", "tap ButtonSell", "wait 0.1");
+        Coloured(1, White);
+        Coloured(3, White);
+        Coloured(4, Grey);
+    }
+}

@@ -26,6 +26,11 @@ public class MenuTests
         Assert.True(output.IndexOf("MISSION: WIN MAP 11") < output.IndexOf("MISSION: WIN MAP 2"));
         Assert.Contains("LevelMap=hard", output);
         Assert.Contains("\nMap=2\n", output);
+
+        // Started again on the same prefs: still hard, its mission and its money.
+        output = game.Run("show", "tap ButtonPlay", "tap 2", "wait 1", "show");
+        Assert.Contains("Mission: MISSION: WIN MAP 2", output);
+        Assert.Contains("Money: 600", LastShow(output));
     }
 
     // Hard opens after more than 10 maps won in normal; very hard after more than 10 in hard.

@@ -8,7 +8,8 @@ public static class GamePlayMaps
 {
     // GameController.objectMap: maps 1 to 5 (4 and 5 on map 2's ground), then the bonus map's entry, so map 5
     // is the last map (objectMap.Length - 1) and a map number past the list (a gift map, the bonus map 50)
-    // plays the entry after it, with every buy slot open (slots open by the map's number).
+    // plays the entry after it, with every buy slot open (slots open by the map's number). That entry's 31 enemies
+    // outnumber the 30 lives, so a gift or bonus map played without a tower is lost.
     public static GameObject[] Build()
     {
         GameObject soldier = Enemy("EnemySoldier", 60, 10, false);
@@ -31,7 +32,7 @@ public static class GamePlayMaps
             Map("Map3", road1, sea, lands3, kinds, boat, false, Wave(1, 10), Wave(1, 10), Wave(2, 10)),
             Map("Map4", road2, null, lands2, kinds, boat, false, Wave(1, 3), Wave(1, 2, 2, 2)),
             Map("Map5", road2, null, lands2, kinds, boat, false, Wave(1, 3), Wave(1, 2, 2, 2)),
-            Map("MapBonus", road2, null, lands2, kinds, boat, true, Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3)),
+            Map("MapBonus", road2, null, lands2, kinds, boat, true, Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 3), Wave(1, 13)),
         };
     }
 

@@ -7,6 +7,7 @@ public static class GamePlayUi
 {
     static GameObject youLose;
     static TextMesh sound, music, getHealth, gcoinWin;
+    static ButtonFireSprite[] fireSprites;
 
     // A tappable object: a collider on the layer its camera sees.
     public static GameObject Button(string name, GameObject parent, float x, float y, float width, float height, int layer)
@@ -136,11 +137,13 @@ public static class GamePlayUi
     }
 
     // ButtonGame: the eight buy slots along the bottom (the first two and the air strike open, the others
-    // open by map), the pause, faster, wave and settings buttons, and where placed firecrackers go.
+    // open by map), the pause, faster, wave and settings buttons, and where placed firecrackers go. Each
+    // firecracker slot has its price (GameController greys both while the money is short).
     public static ButtonGame Buttons(GameObject[] draggers)
     {
         GameObject root = Obj("ButtonGame", (Transform)null, 0, 20);
         GameObject[] slots = new GameObject[8];
+        fireSprites = new ButtonFireSprite[draggers.Length];
         for (int i = 0; i < slots.Length; i++)
         {
             slots[i] = Obj("Button_BuyFireCreacker" + (i + 1), root, -4.2f + 1.1f * i, -2.55f);
@@ -153,6 +156,12 @@ public static class GamePlayUi
             else
             {
                 Obj("Lock", slots[i]);
+            }
+            if (i < draggers.Length)
+            {
+                int price = GamePlayTowers.Prices[i];
+                fireSprites[i] = new ButtonFireSprite { buttonBuyFire = slots[i], moneyBuy = price,
+                    moneyBuyFireText = Label("PriceFireCreacker" + (i + 1), root, price.ToString(), -4.2f + 1.1f * i).gameObject };
             }
         }
         Transform[] positions = new Transform[draggers.Length];
@@ -208,7 +217,7 @@ public static class GamePlayUi
         Obj("HandAnimation", hand).AddComponent<Animator>();
         return root.Add<GameController>("objectMap", maps, "setMoney", new[] { 0, 150, 200 }, "timeEndGame", 1f, "clipNewWave", Clip("NewWave"),
             "clipWin", Clip("Win"), "clipStarWin", Clip("Star"), "clipGCoinWin", Clip("Gcoin", 0.02f), "clipFalse", Clip("Lose"),
-            "colorButtonFireNotMoney", new Color(0.5f, 0.5f, 0.5f), "youLose", youLose, "objNoteRateGame", Obj("NoteRate", youLose),
+            "colorButtonFireNotMoney", new Color(0.5f, 0.5f, 0.5f), "buttonFireSprite", fireSprites, "youLose", youLose, "objNoteRateGame", Obj("NoteRate", youLose),
             "textGetHealt", getHealth,
             "objectAlarm", alarm, "alarmNewWaveEnemy", Inactive("AlarmNewWave", root), "objHand", hand, "obj_BackgroundTextNumberEnemy", count,
             "objIconBoat", boat, "labelMap", Text("MapName", t, "", -4.6f, 2.7f), "labelMoney", Text("Money", t, "", -3.2f, 2.7f),
