@@ -121,8 +121,6 @@ namespace Facebook.Unity
                 { "request", (++lastRequestId).ToString() },
             };
             Result result = new Result(reply);
-            result.RequestID = (string)reply["request"];
-            result.To = recipients;
             FacebookAnswers.Post(() =>
             {
                 if (callback != null)
@@ -139,7 +137,6 @@ namespace Facebook.Unity
             string owner = IsLoggedIn ? AccessToken.CurrentAccessToken.UserId : LocalUserId;
             string postId = owner + "_" + (++lastPostId);
             Result result = new Result(new Dictionary<string, object> { { "id", postId } });
-            result.PostId = postId;
             FacebookAnswers.Post(() =>
             {
                 if (callback != null)

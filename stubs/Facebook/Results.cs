@@ -8,8 +8,6 @@ namespace Facebook.Unity
     {
         string Error { get; }
 
-        bool Cancelled { get; }
-
         string RawResult { get; }
 
         IDictionary<string, object> ResultDictionary { get; }
@@ -27,14 +25,10 @@ namespace Facebook.Unity
 
     public interface IAppRequestResult : IResult
     {
-        string RequestID { get; }
-
-        IEnumerable<string> To { get; }
     }
 
     public interface IShareResult : IResult
     {
-        string PostId { get; }
     }
 
     // A reply: its data as a dictionary, and the same data as the JSON text the server would send.
@@ -56,8 +50,6 @@ namespace Facebook.Unity
 
         public string Error { get; private set; }
 
-        public bool Cancelled { get; private set; }
-
         public string RawResult { get; private set; }
 
         public IDictionary<string, object> ResultDictionary { get; private set; }
@@ -65,11 +57,5 @@ namespace Facebook.Unity
         public Texture2D Texture { get; set; }
 
         public AccessToken AccessToken { get; set; }
-
-        public string RequestID { get; set; }
-
-        public IEnumerable<string> To { get; set; }
-
-        public string PostId { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI: UIButton (runs its onClick list when pressed and released on its collider).
+// Stand-in for NGUI: UIButton (runs its onClick list on any release after a press on its collider).
 using System.Collections.Generic;
 using UnityEngine;
 

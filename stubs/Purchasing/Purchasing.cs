@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing): configuration, initialization and a store that answers every purchase unpaid unless a test approves.
+// Stand-in for Unity IAP (UnityEngine.Purchasing): configuration, initialization and a store that answers every purchase unpaid.
 using System;
 using System.Collections.Generic;
 

@@ -25,10 +25,9 @@ namespace UnityEngine
             get { return RuntimePlatform.Android; }
         }
 
-        // "Internet" is there when a proxy is set (a run that wants it points http_proxy at a responder).
+        // The device has a network route; whether the internet answers is WWW's matter.
         public static NetworkReachability internetReachability
         {
-            // The device has a network route; whether the internet answers is WWW's matter.
             get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
         }
 

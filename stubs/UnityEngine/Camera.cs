@@ -41,7 +41,7 @@ namespace UnityEngine
             {
                 foreach (Camera c in Live())
                 {
-                    if (c.CompareTag("MainCamera"))
+                    if (c.gameObject.CompareTag("MainCamera"))
                     {
                         return c;
                     }

@@ -45,11 +45,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return owner.CompareTag(tag);
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
@@ -140,11 +135,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             Host.CancelInvokes(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Host.IsInvoking(this, methodName);
         }
     }
 }

@@ -608,11 +608,6 @@ namespace UnityEngine
             invokes.RemoveAll(e => e.target == target && (method == null || e.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(e => e.target == target && (method == null || e.method == method));
-        }
-
         private static void RunInvokes()
         {
             foreach (InvokeEntry e in invokes.ToArray())
