@@ -233,7 +233,9 @@ public class GamePlayRuleTests
 [Collection("In process")]
 public class BuySlotColourTests
 {
-    static readonly Color Grey = new Color(0.5f, 0.5f, 0.5f), White = new Color(1, 1, 1);
+    static readonly Color White = new Color(1, 1, 1);
+
+    static Color Grey => GamePlayScene.Game.colorButtonFireNotMoney;
 
     static void Coloured(int slot, Color colour)
     {

@@ -146,7 +146,8 @@ public static class GamePlayUi
         fireSprites = new ButtonFireSprite[draggers.Length];
         for (int i = 0; i < slots.Length; i++)
         {
-            slots[i] = Obj("Button_BuyFireCreacker" + (i + 1), root, -4.2f + 1.1f * i, -2.55f);
+            float x = -4.2f + 1.1f * i;
+            slots[i] = Obj("Button_BuyFireCreacker" + (i + 1), root, x, -2.55f);
             slots[i].layer = Layers.Button;
             slots[i].AddComponent<UITexture>();
             if (i < 2 || i == 7)
@@ -161,7 +162,7 @@ public static class GamePlayUi
             {
                 int price = GamePlayTowers.Prices[i];
                 fireSprites[i] = new ButtonFireSprite { buttonBuyFire = slots[i], moneyBuy = price,
-                    moneyBuyFireText = Label("PriceFireCreacker" + (i + 1), root, price.ToString(), -4.2f + 1.1f * i).gameObject };
+                    moneyBuyFireText = Label("PriceFireCreacker" + (i + 1), root, price.ToString(), x).gameObject };
             }
         }
         Transform[] positions = new Transform[draggers.Length];
@@ -217,8 +218,8 @@ public static class GamePlayUi
         Obj("HandAnimation", hand).AddComponent<Animator>();
         return root.Add<GameController>("objectMap", maps, "setMoney", new[] { 0, 150, 200 }, "timeEndGame", 1f, "clipNewWave", Clip("NewWave"),
             "clipWin", Clip("Win"), "clipStarWin", Clip("Star"), "clipGCoinWin", Clip("Gcoin", 0.02f), "clipFalse", Clip("Lose"),
-            "colorButtonFireNotMoney", new Color(0.5f, 0.5f, 0.5f), "buttonFireSprite", fireSprites, "youLose", youLose, "objNoteRateGame", Obj("NoteRate", youLose),
-            "textGetHealt", getHealth,
+            "colorButtonFireNotMoney", new Color(0.5f, 0.5f, 0.5f), "youLose", youLose, "objNoteRateGame", Obj("NoteRate", youLose),
+            "textGetHealt", getHealth, "buttonFireSprite", fireSprites,
             "objectAlarm", alarm, "alarmNewWaveEnemy", Inactive("AlarmNewWave", root), "objHand", hand, "obj_BackgroundTextNumberEnemy", count,
             "objIconBoat", boat, "labelMap", Text("MapName", t, "", -4.6f, 2.7f), "labelMoney", Text("Money", t, "", -3.2f, 2.7f),
             "labelHealth", Text("Lives", t, "", -2, 2.7f), "labelWave", Text("Wave", t, "", -0.4f, 2.7f),
