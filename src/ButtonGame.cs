@@ -853,6 +853,7 @@ public class ButtonGame : MonoBehaviour
         {
             AndroidJavaObject currObj = apps.Call<AndroidJavaObject>("get", i);
             string pname = currObj.Get<string>("packageName");
+            currObj.Dispose();
             if (pname.CompareTo(package) == 0)
             {
                 return true;

@@ -45,6 +45,7 @@ public class ButtonShop : MonoBehaviour
 						isCheckSetting = false;
 						return;
 					} else {
+						isCheckSetting = false;
 						return;
 					}
 

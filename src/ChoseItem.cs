@@ -277,6 +277,7 @@ public class ChoseItem : MonoBehaviour
         if (GameController.instan.mapIndex == 1 && Tutorial.instan.choseItemIndex <= Tutorial.stepItem)
             return;
         UiGame.instan.MoveLerpToPos(obj_ParentItem, tra_PosEnableItem, speedEnable);
+        GetComponent<SpriteRenderer>().sprite = spriteLeft;
         isEnableItem = true;
     }
     public void OffItem()

@@ -194,7 +194,13 @@ public class FBLoginAndGetFriend : MonoBehaviour
                 // this method returns.
                 LoadFriendImgFromID(userId, (pictureTexture) =>
                 {
-                    if (pictureTexture != null)
+                    // A fetch made before this picture arrived may have asked for it too; the
+                    // later arrival only updates the score.
+                    if (dic_FriendImages.ContainsKey(userId))
+                    {
+                        GameState.SetFriendNewScore(userId, GetScoreFromEntry(entry));
+                    }
+                    else if (pictureTexture != null)
                     {
                         dic_FriendImages.Add(userId, pictureTexture);
                         MonoBehaviour.print("Lay duoc thong tin friend: " + userId);

@@ -65,13 +65,13 @@ public static class FBRequest
         int numberFriendInvited = subStr1.Length;
 
         object obj = new object();
-        // Cancelled and sent replies both report the same count to the callback.
+        // A cancelled reply reports no friend invited; a sent one reports the count.
         if (result.ResultDictionary.TryGetValue("cancelled", out obj))
         {
             Debug.Log("Request cancelled");
             if(inviteCallBack != null)
             {
-                inviteCallBack(numberFriendInvited);
+                inviteCallBack(0);
 
             }
         }

@@ -182,6 +182,7 @@ public class GoogleAds : MonoBehaviour
 
     public void HandleInterstitialClosed(object sender, System.EventArgs args)
     {
+        interstitial.Destroy();
         RequestInterstitial();
         MonoBehaviour.print("HandleInterstitialClosed event received");
     }

@@ -20,7 +20,7 @@ public class Item78CallFirst : MonoBehaviour
     AudioClip clipPutBomb;
     Camera camera;
     Vector3 posAppear;
-    bool isFist;
+    bool isFist = true;
     float radius = 0.1f;
     // Use this for initialization
     void Start()
@@ -37,7 +37,7 @@ public class Item78CallFirst : MonoBehaviour
         Vector3 v = camera.ScreenToWorldPoint(Input.mousePosition); //cham vao man hinh
         v.z = 0;
         transform.position = v;
-        // isFist never becomes true here, so posAppear stays at zero unless it is set elsewhere.
+        // posAppear is where the drag starts, taken on the first frame.
         if (isFist)
         {
             posAppear = transform.position;

@@ -55,6 +55,7 @@ public class OnlineManager : MonoBehaviour
         {
             AndroidJavaObject app = packageList.Call<AndroidJavaObject>("get", i);
             string ss = app.Get<string>("packageName");
+            app.Dispose();
             if (ss.CompareTo(package) == 0)
             {
                 return true;

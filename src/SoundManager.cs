@@ -51,8 +51,8 @@ public class SoundManager : MonoBehaviour
         }
         else if (instan != this)
         {
-            // A second copy destroys its GameObject but the rest of Start still runs this frame,
-            // including writing PlayerPrefs and DontDestroyOnLoad.
+            // A second copy destroys its GameObject; it only sets this scene's button texts, below,
+            // and returns before scheduling music.
             Destroy(gameObject);
         }
         //khởi tạo sound normal và sound track
@@ -73,6 +73,8 @@ public class SoundManager : MonoBehaviour
         {
             textButtonSoundTrack.text = "Music Off";
         }
+        if (instan != this)
+            return;
         // First call runs at once; later calls only start a track when the music source is not
         // already playing.
         InvokeRepeating("RandomSoundTrack", 0, rd);
@@ -85,6 +87,8 @@ public class SoundManager : MonoBehaviour
             PlayerPrefs.SetInt("CheckBugSound111", 2);
             OnSoundTrack();
             OnAllSoundNormal();
+            textButtonSoundNormal.text = "Sound On";
+            textButtonSoundTrack.text = "Music On";
         }
     }
 

@@ -243,7 +243,7 @@ public class SwipeScrollBar : MonoBehaviour {
 	{
 		Vector3 posMap = selectMapObject.transform.position;
 		Vector3 posBar = tra_ScrollBar.transform.position;
-		float disDownBarToBar = Vector3.Distance(posBar, tra_DownBGBar.position);
+		float disDownBarToBar = stypeSwipe==StypeSwipe.Horizontal ? posBar.x - tra_DownBGBar.position.x : posBar.y - tra_DownBGBar.position.y;
 		if(stypeSwipe==StypeSwipe.Horizontal)
 		{
 			posMap.x = tra_UpMove.position.x - disDownBarToBar*disPosUpDown/distanBGBar;

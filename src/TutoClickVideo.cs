@@ -73,8 +73,8 @@ public class TutoClickVideo : MonoBehaviour {
             return;
         }
         // A get-money tap plays the video right away when one is loaded, before the normal state
-        // change.
-        if (type == typeClickVideo.clickGetMoney && AdColonyControllerB.instan.IsLoadVideoAdcolony())
+        // change; in state 1 the state change itself plays it.
+        if (type == typeClickVideo.clickGetMoney && state != 1 && AdColonyControllerB.instan.IsLoadVideoAdcolony())
         {
             State2();
         }

@@ -376,6 +376,7 @@ public class Tutorial : MonoBehaviour
                 }
                 ClickIndex(TypeTutorial.ChoseOnItem);
                 CancelInvoke("CheckEnemyForItem");
+                return;
             }
 
             if (OnItemIndex <= 0)

@@ -48,6 +48,7 @@ public class TutorialTests
     // T2: with internet and no Facebook login, the settings closed before a video is ready show the Facebook hint
     // (the panel's Facebook logs in and ends it); with a video ready a tap shows the settings hint and closing the
     // settings the get-money hint; the shop's taps then show the gcoin tab's hint and its video's, which pays 200 gcoin.
+    // Offline, the get-money hint's tap asks for its video once.
     [Fact]
     public void TheHintsLeadToFacebookTheMoneyVideoAndTheShopsGcoinVideo()
     {
@@ -58,6 +59,12 @@ public class TutorialTests
         Assert.Equal(new[] { "HintFacebook", "", "HintSetting", "HintGetMoney", "HintShopGcoin", "HintGetGcoin", "" },
             Shows(output).Select(s => string.Concat(s.Split('\n').Where(l => l.StartsWith("Hint")).Select(l => l.Split(':')[0]))));
         InOrder(output, "Gcoin: 0", "Gcoin: 200", "Coin=200");
+
+        using GameRun offline = new GameRun().Prefs("MapMax", 2);
+        output = offline.Run(Play("2", "wait 100", "tap ButtonSetting", "tap ButtonSetting", "tap ButtonSetting", "tap Get Money", "tap Yes",
+            "wait 2", "show"));
+        InOrder(output, "State1", "State2", "video shown", "Money: 500");
+        Assert.Equal(1, output.Split("State2").Length - 1);
     }
 
     // Selling the only firecracker on map 1 stops the game and the hand asks for another; placed, the tutorial starts
@@ -118,6 +125,28 @@ public class TutorialRuleTests
         Assert.True((bool)Call(tutorial, "IsTargetWithHeltMin", 10));
         Assert.False((bool)Call(tutorial, "IsTargetWithHeltMin", 68));
         enemies.ForEach(e => e.SetActive(false));
+    }
+
+    // The item step's scan goes through the check points and stops on the one where two enemies stand, so the hand
+    // drags to that point's target (the tutorial marked finished: the match moves no hand here).
+    [Fact]
+    public void TheItemScanStopsOnTheCheckPointWithTwoEnemies()
+    {
+        GameObject at = At(3000);
+        at.SetActive(false);
+        Tutorial tutorial = at.AddComponent<Tutorial>().Set("layerMaskEnemy", (LayerMask)(1 << Layers.Enemy), "radiusCheckEnemy", 1f,
+            "lis_TraCheckEnemy", new[] { At(3000), At(3010), At(3020) }, "isTutorialFinish", true, "OnItemIndex", 0);
+        GameObject[] enemies = { At(3010, "Enemy"), At(3010.2f, "Enemy") };
+        foreach (GameObject e in enemies)
+        {
+            e.layer = Layers.Enemy;
+            e.AddComponent<CircleCollider2D>().radius = 0.1f;
+            e.AddComponent<Enemy>().heart = 100;
+        }
+        Call(tutorial, "CheckEnemyForItem");
+        Call(tutorial, "CheckEnemyForItem");
+        Assert.Equal(1, (int)SceneKit.Get(tutorial, "i"));
+        Array.ForEach(enemies, e => e.SetActive(false));
     }
 
     // The hint machine's next state for each report, in typeClickVideo's order (get money, get gcoin, Facebook, setting
