@@ -71,8 +71,7 @@ public class CartrigdeRocket : MonoBehaviour
         else
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0f, 0f, angle - 90), Time.deltaTime * speedRotation);
-            // Quaternion z is compared with an angle in degrees, so this exit test seldom holds.
-            if (Mathf.Abs(transform.rotation.z - (angle - 90)) < 1f) isSmootRotaTarget = false;
+            if (Quaternion.Angle(transform.rotation, Quaternion.Euler(0f, 0f, angle - 90)) < 1f) isSmootRotaTarget = false;
         }
     }
     void DestroyThis()

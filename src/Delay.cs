@@ -8,9 +8,9 @@ public class SpriteMaskExample06Rotator : MonoBehaviour
     {
         float angle = Time.deltaTime * 10.0f;
         for (int i = 0; i < clockwise.Length; i++)
-            clockwise[i].Rotate(0, 0, angle);
+            clockwise[i].Rotate(0, 0, -angle);
         for (int i = 0; i < counterclockwise.Length; i++)
-            counterclockwise[i].Rotate(0, 0, -angle);
+            counterclockwise[i].Rotate(0, 0, angle);
     }
 }
 public class SpriteMaskExample06Scaller : MonoBehaviour

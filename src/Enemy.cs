@@ -229,9 +229,9 @@ public class Enemy : MonoBehaviour
             }
             else
             {
-                // Subtracts the same step that line 221 adds, so a held enemy keeps the same
+                // Subtracts the same step that the loop's end adds, so a held enemy keeps the same
                 // index.
-                i = i - (int)(((GetSpeedMove() * testDevice) / mmm));
+                i = i - (((int)((GetSpeedMove() * testDevice) / mmm)) == 0 ? (1) : ((int)((GetSpeedMove() * testDevice) / mmm)));
                 yield return null;
 
             }

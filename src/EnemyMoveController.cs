@@ -146,8 +146,8 @@ public class EnemyMoveController : MonoBehaviour {
     private void CreatEnemyWhenStartGame()
     {
         int maxSortNumberEnemy = 100;
-        // Pre-creates, for each enemy type, the sum over all waves of the first matching entry's
-        // count, so pooled objects cover the whole map.
+        // Pre-creates, for each enemy type, the sum of its entries' counts over all waves, so
+        // pooled objects cover the whole map.
         for (int codeEnemy = 0; codeEnemy < gameObjectMove.Length; codeEnemy++)
         {
             maxSortNumberEnemy = 0;
@@ -158,9 +158,6 @@ public class EnemyMoveController : MonoBehaviour {
                     if (item.lisEnemySortInWave[j].enemySort == codeEnemy + 1)
                     {
                         maxSortNumberEnemy += item.lisEnemySortInWave[j].numberEnemy;
-                        // Only the first entry of a type in each wave is counted, so a type listed
-                        // twice in one wave has fewer pooled objects than it spawns.
-                        break;
                     }
                 }
             }
@@ -282,11 +279,11 @@ public class EnemyMoveController : MonoBehaviour {
                     isRoadSea = false;
                     enemyObject = objEnemy[sortEnemyIndex, countEnemy[sortEnemyIndex]];
                     // Skips to the next type while the pooled slot is empty.
-                    while (!enemyObject && sortEnemyIndex < gameObjectMove.Length)
+                    while (!enemyObject && sortEnemyIndex < gameObjectMove.Length - 1)
                     {
                         print("fix bug: " + sortEnemyIndex);
-                        enemyObject = objEnemy[sortEnemyIndex, countEnemy[sortEnemyIndex]];
                         sortEnemyIndex++;
+                        enemyObject = objEnemy[sortEnemyIndex, countEnemy[sortEnemyIndex]];
                     }
                     countEnemy[sortEnemyIndex]++;
                     timeEnemyWave += timeOneEnemyDelay - 0.248f;

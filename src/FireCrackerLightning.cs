@@ -15,8 +15,8 @@ public class FireCrackerLightning : FireLaze, UpdateInforInterface{
     float[] sphereCartrideLight;
 
 	/// <summary>
-	/// Slot 0 is the main ray and slots 1 onward are chain rays; each slot is filled lazily from
-	/// the cartridge's child with the same index.
+	/// Slot 0 is the main ray and slots 1 onward are chain rays; each slot is filled lazily, in
+	/// order, from the cartridge's first child (filled slots have left it or gone to its end).
 	/// </summary>
 	GameObject[] rayLight=new GameObject[10];
 
@@ -157,7 +157,8 @@ public class FireCrackerLightning : FireLaze, UpdateInforInterface{
         listEnemy.Clear();
         if(targetToFire!=null)
         listEnemy = new List<Collider2D>(Physics2D.OverlapCircleAll(targetToFire.transform.position, sphereCartrideLight[levelIndex], nameLayerEnemy));
-        if (listEnemy.Count > 1)
+        // With the main target alone, State3 finds no one and State4 hides the chain rays.
+        if (listEnemy.Count > 0)
         {
             foreach (Collider2D e in listEnemy)
             {
@@ -197,17 +198,17 @@ public class FireCrackerLightning : FireLaze, UpdateInforInterface{
 
             }
         }
-        // Ray i goes to listEnemy[i - 1], so a count of 3 gives at most 2 chain rays.
+        // Ray i goes to listEnemy[i - 1], so a count of 3 gives at most 3 chain rays.
         for (int i = 1; i < numberCartrigdeLightEachLevel[levelIndex]; i++)
         {
-            if (i >= listEnemy.Count)
+            if (i > listEnemy.Count)
             {
 				isStateRun3 = true;
                 return;
             }
             if (rayLight[i] == null)
             {
-                rayLight[i] = cartridge.transform.GetChild(i).gameObject;
+                rayLight[i] = cartridge.transform.GetChild(0).gameObject;
                 rayLight[i].transform.SetParent(null);
 
             }

@@ -66,6 +66,7 @@ public class FireCrackerSlow : FireLaze, UpdateInforInterface {
         SetOnChileObj(cartridge);
         CallSlowLoop();
         cartridge.SetActive(true);
+        CancelInvoke("CheckEnemyTarget");
         InvokeRepeating("CheckEnemyTarget", 0.5f, 0.5f);
     }
     void CheckEnemyTarget()

@@ -146,8 +146,8 @@ public class ParentFireCreacker : MonoBehaviour {
 
 	/// <summary>
 	/// Needs a full charge. The damage entry for the current level is multiplied in place.
-	/// HellFireReset divides it back, and UpLevel is blocked while isHellFiring, so both steps
-	/// touch the same entry.
+	/// HellFireReset divides it back; UpLevel is blocked while isHellFiring and ChoseHellFire while
+	/// isUpleveling, so both steps touch the same entry.
 	/// </summary>
 	public virtual void HellFire()
 	{
@@ -951,10 +951,10 @@ public class ParentFireCreacker : MonoBehaviour {
     }
 	protected void ChoseHellFire()
 	{
-		// Only when fully charged and not already surging.
+		// Only when fully charged, not already surging and not upgrading.
 		if(hellFire>99)
 		{
-			if(!isHellFiring)
+			if(!isHellFiring&&!isUpleveling)
 			{
 				objHellfire.SetActive(false);
 				CallSoundSingle(clipHellFire);

@@ -23,7 +23,8 @@ public class GamePlayItemsTests
     // G9: a tap on empty space slides the tray in; each item is placed from stock (one each, map 3 adds item2's gift
     // once): item1 hits on contact and item2's blast grows as the first wave comes, item4's bomb goes off, item3 holds
     // the enemies (no life is lost) and item5 destroys them; with no stock left the shop opens. Then item6 shoots on hell
-    // fire, item7 loads and fires on a tap, item8's arrow runs through the enemies (each shows its hint first).
+    // fire, item7 loads and fires on a tap, item8's arrow runs through the enemies (each shows its hint first). Item3 also
+    // holds them while a firecracker is dragged (slow time).
     [Fact]
     public void TheTrayPlacesEachItemFromStockAndMap3GivesItsGiftOnce()
     {
@@ -43,6 +44,11 @@ public class GamePlayItemsTests
         InOrder(output, "NumberItem2: 2", "HandItem6: TAP THEN HELL FIRE", "Reload: ", "HandItem7: TAP TO FIRE", "HandItem8: TAP TO SHOOT",
             "item6=0\nitem7=0\nitem8=0");
         Rises(Shown(output, "Money"), 2, 4, 5);
+
+        using GameRun slow = new GameRun().Prefs("MapMax", 2, "item3", 1);
+        output = slow.Run(Play("2", "press 0 2.5", "release", "tap ButtonWave", "wait 10", "tap ButtonItem3", "wait 1",
+            "press Button_BuyFireCreacker1", "wait 0.1", "move -3 2.5", "wait 20", "show"));
+        Assert.Contains("Lives: 30", LastShow(output));
     }
 
     // G10: the shop from the tray's shop button: the first tap on an item confirms, the second buys it for its gcoin

@@ -76,7 +76,7 @@ public class GamePlayTests
     }
 
     // G5: the tower's panel; upgrade pays and raises the level after its time; hell fire doubles the damage;
-    // a sale refunds the level's price.
+    // a sale refunds the level's price. Hell fire waits for an upgrade to end: the new level's damage stays whole.
     [Fact]
     public void TheTowerPanelUpgradesHellFiresAndSells()
     {
@@ -87,6 +87,11 @@ public class GamePlayTests
         InOrder(output, "ButtonUpgrade: Up Level 50", "ButtonSell: Sell 25", "NameFireCracker: MINIGUN", "Damage: 12", "Money: 150",
             "Money: 100", "UpLevelPercent: ", "ButtonUpgrade: Up Level 100", "ButtonSell: Sell 50", "Damage: 24",
             "ButtonHellFire: Hell Fire 100%", "Damage: 48", "Money: 150", "no active object FireCreacker1");
+
+        output = game.Run(Join(Play("2"), Place(1, 0.8f, -0.6f), "tap FireCreacker1", "wait 1", "tap ButtonUpgrade", "wait 8",
+            "tap FireCreacker1", "wait 1", "tap ButtonUpgrade", "wait 0.1", "tap FireCreacker1", "wait 1", "tap ButtonHellFire", "wait 12",
+            "tap FireCreacker1", "wait 1", "show"));
+        InOrder(LastShow(output), "ButtonHellFire: Hell Fire 100%", "Damage: 36");
     }
 
     // G6: no lives left: the lose panel; restart plays the map again, back opens the menu.
@@ -226,6 +231,68 @@ public class GamePlayRuleTests
         {
             enemy.gameObject.SetActive(false);
         }
+    }
+
+    // The enemy pool holds every enemy of each kind that the waves send, a kind listed twice in a wave too.
+    [Fact]
+    public void ThePoolHoldsEveryEnemyOfEachKindTheWavesSend()
+    {
+        CrateDataMap data = ScriptableObject.CreateInstance<CrateDataMap>();
+        foreach (int[] wave in new[] { new[] { 1, 2, 2, 1, 1, 2 }, new[] { 1, 1 } })
+        {
+            LisParaInWave entries = new LisParaInWave();
+            for (int i = 0; i < wave.Length; i += 2)
+            {
+                entries.lisEnemySortInWave.Add(new ParameterSortEnemy { enemySort = wave[i], numberEnemy = wave[i + 1] });
+            }
+            data.parameterMap.Add(entries);
+        }
+        EnemyMoveController controller = Inactive().AddComponent<EnemyMoveController>()
+            .Set("gameObjectMove", new[] { Inactive(), Inactive() }, "dataMap", data);
+        Call(controller, "CreatEnemyWhenStartGame");
+        GameObject[,] pool = (GameObject[,])SceneKit.Get(controller, "objEnemy");
+        Assert.Equal(new[] { 5, 1 }, new[] { 0, 1 }.Select(kind => Enumerable.Range(0, 500).Count(n => pool[kind, n] != null)));
+    }
+
+    // Lightning: a ray to the target, and a chain ray from it to each enemy near it up to the level's count, each its own
+    // ray (level 0: one other enemy; level 3: three); with the others gone, only the target's ray stays.
+    [Fact]
+    public void LightningChainsFromItsTargetToEachEnemyNearIt()
+    {
+        GameObject beam = new GameObject("Lightning");
+        for (int i = 0; i < 5; i++)
+        {
+            new GameObject("Ray").transform.SetParent(beam.transform);
+        }
+        GameObject[] rays = Enumerable.Range(0, 5).Select(i => beam.transform.GetChild(i).gameObject).ToArray();
+        Array.ForEach(rays, ray => ray.SetActive(false));
+        Enemy[] enemies = new Enemy[4];
+        for (int i = 0; i < enemies.Length; i++)
+        {
+            GameObject e = new GameObject("Enemy" + i);
+            e.layer = Layers.Enemy;
+            e.transform.position = new Vector3(5000 + 0.3f * i, 0, 0);
+            e.AddComponent<CircleCollider2D>().radius = 0.1f;
+            enemies[i] = e.AddComponent<Enemy>().Set("heart", 100f, "heartObject", Inactive());
+        }
+        FireCrackerLightning tower = Inactive().AddComponent<FireCrackerLightning>().Set("cartridge", beam,
+            "numberCartrigdeLightEachLevel", new[] { 2, 3, 3, 4, 5 }, "sphereCartrideLight", new[] { 1f, 1, 1, 1, 1 },
+            "damagePerLevel", new[] { 10f, 10, 10, 10, 10 }, "heightCartrigde", 1f, "nameLayerEnemy", 1 << Layers.Enemy,
+            "targetToFire", enemies[0].gameObject);
+        enemies[2].gameObject.SetActive(false);
+        enemies[3].gameObject.SetActive(false);
+        Call(tower, "State1");
+        Assert.Equal(new[] { 90f, 90 }, enemies.Take(2).Select(e => e.heart));
+        enemies[2].gameObject.SetActive(true);
+        enemies[3].gameObject.SetActive(true);
+        tower.Set("levelIndex", 3);
+        Call(tower, "State1");
+        Assert.Equal(new[] { 80f, 80, 90, 90 }, enemies.Select(e => e.heart));
+        Assert.Equal(4, rays.Count(ray => ray.activeSelf));
+        Array.ForEach(enemies.Skip(1).ToArray(), e => e.gameObject.SetActive(false));
+        Call(tower, "State1");
+        Assert.Equal(new[] { rays[0] }, rays.Where(ray => ray.activeSelf));
+        enemies[0].gameObject.SetActive(false);
     }
 }
 

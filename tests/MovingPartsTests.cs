@@ -66,7 +66,7 @@ public class MovingPartsTests
         Assert.Equal(2, Active("Water").transform.localScale.x + Active("Water").transform.localScale.y, 3);
         float turned = Active("Blades").transform.eulerAngles.z;
         level.Run("wait 1");
-        Assert.Equal((turned + 10) % 360, Active("Blades").transform.eulerAngles.z, 1);
+        Assert.Equal((turned + 350) % 360, Active("Blades").transform.eulerAngles.z, 1);
         Transform label = Active("PercentBomb").transform;
         Assert.Equal(("FixPosButton", -20f), (label.parent.name, label.position.z));
 
