@@ -213,12 +213,7 @@ public class GamePlayRuleTests
         Enemy[] enemies = new Enemy[4];
         for (int i = 0; i < enemies.Length; i++)
         {
-            GameObject e = new GameObject("Enemy" + i);
-            e.layer = Layers.Enemy;
-            e.transform.position = new Vector3(1000 + distances[i], 0, 0);
-            e.AddComponent<CircleCollider2D>().radius = 0.1f;
-            enemies[i] = e.AddComponent<Enemy>();
-            enemies[i].heart = hearts[i];
+            enemies[i] = EnemyAt(1000 + distances[i], hearts[i]);
         }
         Assert.Equal(enemies[0].gameObject, tower.ChoseTarget("TargetNearest"));
         Assert.Equal(enemies[2].gameObject, tower.ChoseTarget("TargetStrong"));
@@ -269,11 +264,7 @@ public class GamePlayRuleTests
         Enemy[] enemies = new Enemy[4];
         for (int i = 0; i < enemies.Length; i++)
         {
-            GameObject e = new GameObject("Enemy" + i);
-            e.layer = Layers.Enemy;
-            e.transform.position = new Vector3(5000 + 0.3f * i, 0, 0);
-            e.AddComponent<CircleCollider2D>().radius = 0.1f;
-            enemies[i] = e.AddComponent<Enemy>().Set("heart", 100f, "heartObject", Inactive());
+            enemies[i] = EnemyAt(5000 + 0.3f * i, 100).Set("heartObject", Inactive());
         }
         FireCrackerLightning tower = Inactive().AddComponent<FireCrackerLightning>().Set("cartridge", beam,
             "numberCartrigdeLightEachLevel", new[] { 2, 3, 3, 4, 5 }, "sphereCartrideLight", new[] { 1f, 1, 1, 1, 1 },

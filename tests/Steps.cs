@@ -65,6 +65,18 @@ public static class Steps
         return obj;
     }
 
+    // In-process tests: an enemy at (x, 0) on the enemy layer, with its collider.
+    public static Enemy EnemyAt(float x, float heart)
+    {
+        GameObject e = new GameObject("Enemy");
+        e.layer = Layers.Enemy;
+        e.transform.position = new Vector3(x, 0, 0);
+        e.AddComponent<CircleCollider2D>().radius = 0.1f;
+        Enemy enemy = e.AddComponent<Enemy>();
+        enemy.heart = heart;
+        return enemy;
+    }
+
     // Calls one of the game's own methods, private or public.
     public static object Call(object target, string method, params object[] args)
     {

@@ -116,11 +116,7 @@ public class TutorialRuleTests
         List<GameObject> enemies = new List<GameObject>();
         foreach (float heart in new[] { 100f, 100, 50 })
         {
-            GameObject e = At(2000.5f, "Enemy");
-            e.layer = Layers.Enemy;
-            e.AddComponent<CircleCollider2D>().radius = 0.1f;
-            e.AddComponent<Enemy>().heart = heart;
-            enemies.Add(e);
+            enemies.Add(EnemyAt(2000.5f, heart).gameObject);
         }
         Assert.True((bool)Call(tutorial, "IsTargetWithHeltMin", 10));
         Assert.False((bool)Call(tutorial, "IsTargetWithHeltMin", 68));
@@ -136,17 +132,11 @@ public class TutorialRuleTests
         at.SetActive(false);
         Tutorial tutorial = at.AddComponent<Tutorial>().Set("layerMaskEnemy", (LayerMask)(1 << Layers.Enemy), "radiusCheckEnemy", 1f,
             "lis_TraCheckEnemy", new[] { At(3000), At(3010), At(3020) }, "isTutorialFinish", true, "OnItemIndex", 0);
-        GameObject[] enemies = { At(3010, "Enemy"), At(3010.2f, "Enemy") };
-        foreach (GameObject e in enemies)
-        {
-            e.layer = Layers.Enemy;
-            e.AddComponent<CircleCollider2D>().radius = 0.1f;
-            e.AddComponent<Enemy>().heart = 100;
-        }
+        Enemy[] enemies = { EnemyAt(3010, 100), EnemyAt(3010.2f, 100) };
         Call(tutorial, "CheckEnemyForItem");
         Call(tutorial, "CheckEnemyForItem");
         Assert.Equal(1, (int)SceneKit.Get(tutorial, "i"));
-        Array.ForEach(enemies, e => e.SetActive(false));
+        Array.ForEach(enemies, e => e.gameObject.SetActive(false));
     }
 
     // The hint machine's next state for each report, in typeClickVideo's order (get money, get gcoin, Facebook, setting
