@@ -46,7 +46,6 @@ public class ButtonShop : MonoBehaviour
 						return;
 					} else {
 						isCheckSetting = false;
-						return;
 					}
 
 				}
