@@ -62,7 +62,7 @@ public class ButtonGame : MonoBehaviour
     RaycastHit hitBuyFireCreacker;
     private float timeOld = 1;
     private float timeScaleFaster = 1;
-    private float t1;
+    private float timeNextEscape;
     Color colorObjDefault = new Color(1, 1, 1, 1);
     public bool isBuyOnce;
 
@@ -253,19 +253,19 @@ public class ButtonGame : MonoBehaviour
         // the first.
         PauseGame(PauseType.buttonSetting);
     }
-    private void AutoOnOffObject(GameObject oOnOf)
+    private void AutoOnOffObject(GameObject obj)
     {
-        if (oOnOf.activeInHierarchy == false)
-            oOnOf.SetActive(true);
+        if (obj.activeInHierarchy == false)
+            obj.SetActive(true);
         else
-            oOnOf.SetActive(false);
+            obj.SetActive(false);
     }
-    private void AutoOnOffObject(GameObject oOnOf, string type)
+    private void AutoOnOffObject(GameObject obj, string type)
     {
         if (type == "On")
-            oOnOf.SetActive(true);
+            obj.SetActive(true);
         else
-            oOnOf.SetActive(false);
+            obj.SetActive(false);
     }
     /// <summary>
     /// Toggles the pause. Only the same pauseType that started a pause can end it. While one type
@@ -472,12 +472,12 @@ public class ButtonGame : MonoBehaviour
         if (GameController.instan.mapIndex == 1 && Tutorial.instan.isTutorial == true && Tutorial.instan.isTutoFly == false)
             return;
 
-        // t1 limits Escape to one settings toggle every 0.1 real seconds. Without it, a held key
+        // timeNextEscape limits Escape to one settings toggle every 0.1 real seconds. Without it, a held key
         // would toggle on every frame.
-        if (Time.realtimeSinceStartup > t1 && Input.GetKey(KeyCode.Escape))
+        if (Time.realtimeSinceStartup > timeNextEscape && Input.GetKey(KeyCode.Escape))
         {
             if (BoardInformation.instan.gameObject.activeInHierarchy == true) return;
-            t1 = Time.realtimeSinceStartup + 0.1f;
+            timeNextEscape = Time.realtimeSinceStartup + 0.1f;
             if (isSetting == false)
             {
                 ButtonSetting();
@@ -843,9 +843,9 @@ public class ButtonGame : MonoBehaviour
     /// </summary>
     bool checkPackageAppIsPresent(string package)
     {
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
         AndroidJavaObject apps = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
         int size = apps.Call<int>("size");
 
@@ -866,11 +866,11 @@ public class ButtonGame : MonoBehaviour
     /// Flashes the button's first child in colorButtonEndGame for 0.3 real seconds, so the flash
     /// also shows while paused.
     /// </summary>
-    private void StateButtonEndGame(RaycastHit hitBuyFireCreacker)
+    private void StateButtonEndGame(RaycastHit hitButton)
     {
-        if (hitBuyFireCreacker.transform.GetChild(0) != null)
+        if (hitButton.transform.GetChild(0) != null)
         {
-            StartCoroutine(StateButtonSettingEndGame(hitBuyFireCreacker.transform.GetChild(0).gameObject));
+            StartCoroutine(StateButtonSettingEndGame(hitButton.transform.GetChild(0).gameObject));
         }
     }
 
