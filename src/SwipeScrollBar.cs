@@ -228,7 +228,7 @@ public class SwipeScrollBar : MonoBehaviour {
 			}
 			else if(posMouse.y< tra_DownBGBar.position.y)
 			{
-				posMouse.y = tra_DownBGBar.position.y + epsilon;;
+				posMouse.y = tra_DownBGBar.position.y + epsilon;
 			}
 			posMouse.x = tra_ScrollBar.position.x;
 		}
@@ -258,9 +258,9 @@ public class SwipeScrollBar : MonoBehaviour {
 	/// Last seen touch count. A change re-bases the drag offset so adding or lifting a finger does
 	/// not make the map jump.
 	/// </summary>
-	int touchIndex;
-	float xFloat;
-	float yFloat;
+	int touchCountOld;
+	float disMouseToMapX;
+	float disMouseToMapY;
 	/// <summary>
 	/// Drag: the map keeps the offset from the pointer it had at press. Released: it eases back
 	/// into the Down/Up move range. Both are clamped to the anchors, and release inside the anchors
@@ -269,16 +269,16 @@ public class SwipeScrollBar : MonoBehaviour {
 	void ScrollMapTouchX ()
 	{
 		Vector3 posMouse = camera.ScreenToWorldPoint (Input.mousePosition);
-		if (touchIndex != Input.touchCount) {
-			touchIndex = Input.touchCount;
-			xFloat = posMouse.x - selectMapObject.transform.position.x;
+		if (touchCountOld != Input.touchCount) {
+			touchCountOld = Input.touchCount;
+			disMouseToMapX = posMouse.x - selectMapObject.transform.position.x;
 		}
 
 		// With the button up the offset is refreshed every frame, so the next press starts from
 		// the current gap.
 		if (!Input.GetMouseButton (0)) {
 			
-			xFloat = posMouse.x - selectMapObject.transform.position.x;
+			disMouseToMapX = posMouse.x - selectMapObject.transform.position.x;
 			if (selectMapObject.transform.position.x > tra_UpMove.position.x || selectMapObject.transform.position.x < tra_DownMove.position.x) {
 				CheckPosMapX ();
 			}
@@ -287,7 +287,7 @@ public class SwipeScrollBar : MonoBehaviour {
 			// back inside so dragging can go on.
 			if (selectMapObject.transform.position.x > tra_DownAnchor.position.x) {
 				if (selectMapObject.transform.position.x < tra_UpAnchor.transform.position.x) {
-					selectMapObject.transform.position = new Vector3 (posMouse.x - xFloat, selectMapObject.transform.position.y, selectMapObject.transform.transform.position.z);
+					selectMapObject.transform.position = new Vector3 (posMouse.x - disMouseToMapX, selectMapObject.transform.position.y, selectMapObject.transform.transform.position.z);
 				}
 			}
 		}
@@ -306,14 +306,14 @@ public class SwipeScrollBar : MonoBehaviour {
 
 		if (!Input.GetMouseButton (0)) {
 			
-			xFloat = posMouse.x - selectMapObject.transform.position.x;
+			disMouseToMapX = posMouse.x - selectMapObject.transform.position.x;
 			if (selectMapObject.transform.position.x > tra_UpMove.position.x || selectMapObject.transform.position.x < tra_DownMove.position.x) {
 				CheckPosMapX ();
 			}
 		} else {
 			if (selectMapObject.transform.position.x > tra_DownAnchor.position.x) {
 				if (selectMapObject.transform.position.x < tra_UpAnchor.transform.position.x) {
-					selectMapObject.transform.position = new Vector3 (posMouse.x - xFloat, selectMapObject.transform.position.y, selectMapObject.transform.transform.position.z);
+					selectMapObject.transform.position = new Vector3 (posMouse.x - disMouseToMapX, selectMapObject.transform.position.y, selectMapObject.transform.transform.position.z);
 				}
 			}
 		}
@@ -333,11 +333,11 @@ public class SwipeScrollBar : MonoBehaviour {
 	void CheckPosAnchorX()
 	{
 		if (selectMapObject.transform.position.x < tra_DownAnchor.position.x) {
-			Vector3 _temp = selectMapObject.transform.position;
-			selectMapObject.transform.position = new Vector3(tra_DownAnchor.position.x+0.1f,_temp.y,_temp.z);
+			Vector3 posMap = selectMapObject.transform.position;
+			selectMapObject.transform.position = new Vector3(tra_DownAnchor.position.x+0.1f,posMap.y,posMap.z);
 		}else if (selectMapObject.transform.position.x > tra_UpAnchor.position.x) {
-			Vector3 _temp = selectMapObject.transform.position;
-			selectMapObject.transform.position = new Vector3(tra_UpAnchor.position.x-0.1f,_temp.y,_temp.z);
+			Vector3 posMap = selectMapObject.transform.position;
+			selectMapObject.transform.position = new Vector3(tra_UpAnchor.position.x-0.1f,posMap.y,posMap.z);
 		}
 	}
 
@@ -361,14 +361,14 @@ public class SwipeScrollBar : MonoBehaviour {
 	void ScrollMapTouchY()
 	{
 		Vector3 posMouse = camera.ScreenToWorldPoint(Input.mousePosition);
-		if(touchIndex!=Input.touchCount)
+		if(touchCountOld!=Input.touchCount)
 		{
-			touchIndex=Input.touchCount;
-			yFloat =  posMouse.y - selectMapObject.transform.position.y;
+			touchCountOld=Input.touchCount;
+			disMouseToMapY =  posMouse.y - selectMapObject.transform.position.y;
 		}
 		if(!Input.GetMouseButton(0))
 		{
-			yFloat =  posMouse.y - selectMapObject.transform.position.y;
+			disMouseToMapY =  posMouse.y - selectMapObject.transform.position.y;
 			if(selectMapObject.transform.position.y> tra_UpMove.position.y || selectMapObject.transform.position.y< tra_DownMove.position.y)
 			{
 				CheckPosMapY();
@@ -380,7 +380,7 @@ public class SwipeScrollBar : MonoBehaviour {
 			{
 				if(selectMapObject.transform.position.y>tra_DownAnchor.transform.position.y)
 				{
-					selectMapObject.transform.position = new Vector3(selectMapObject.transform.position.x,posMouse.y - yFloat,selectMapObject.transform.transform.position.z);
+					selectMapObject.transform.position = new Vector3(selectMapObject.transform.position.x,posMouse.y - disMouseToMapY,selectMapObject.transform.transform.position.z);
 				}
 			}
 		}
@@ -402,7 +402,7 @@ public class SwipeScrollBar : MonoBehaviour {
 
 		if(!Input.GetMouseButton(0))
 		{
-			yFloat =  posMouse.y - selectMapObject.transform.position.y;
+			disMouseToMapY =  posMouse.y - selectMapObject.transform.position.y;
 			if(selectMapObject.transform.position.y> tra_UpMove.position.y || selectMapObject.transform.position.y< tra_DownMove.position.y)
 			{
 				CheckPosMapY();
@@ -414,7 +414,7 @@ public class SwipeScrollBar : MonoBehaviour {
 			{
 				if(selectMapObject.transform.position.y>tra_DownAnchor.transform.position.y)
 				{
-					selectMapObject.transform.position = new Vector3(selectMapObject.transform.position.x,posMouse.y - yFloat,selectMapObject.transform.transform.position.z);
+					selectMapObject.transform.position = new Vector3(selectMapObject.transform.position.x,posMouse.y - disMouseToMapY,selectMapObject.transform.transform.position.z);
 				}
 			}
 		}
@@ -433,11 +433,11 @@ public class SwipeScrollBar : MonoBehaviour {
 	void CheckPosAnchorY()
 	{
 		if (selectMapObject.transform.position.y > tra_UpAnchor.position.y) {
-			Vector3 _temp = selectMapObject.transform.position;
-			selectMapObject.transform.position = new Vector3(_temp.x,tra_UpAnchor.position.y - 0.1f,_temp.z);
+			Vector3 posMap = selectMapObject.transform.position;
+			selectMapObject.transform.position = new Vector3(posMap.x,tra_UpAnchor.position.y - 0.1f,posMap.z);
 		} else if (selectMapObject.transform.position.y < tra_DownAnchor.position.y) {
-			Vector3 _temp = selectMapObject.transform.position;
-			selectMapObject.transform.position = new Vector3(_temp.x,tra_DownAnchor.position.y + 0.1f,_temp.z);
+			Vector3 posMap = selectMapObject.transform.position;
+			selectMapObject.transform.position = new Vector3(posMap.x,tra_DownAnchor.position.y + 0.1f,posMap.z);
 		}
 	}
 	void CheckPosMapY()
@@ -462,9 +462,7 @@ public class SwipeScrollBar : MonoBehaviour {
 	void MoveFlowPos(Vector3 posTarget)
 	{
 		selectMapObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0,0); 
-		Vector3 poslerp = Vector3.Lerp(selectMapObject.transform.position,posTarget,0.02f*speed);
-		
-		selectMapObject.transform.position = poslerp;
+		selectMapObject.transform.position = Vector3.Lerp(selectMapObject.transform.position,posTarget,0.02f*speed);
 	}
 	void CallSoundPlaySingle(AudioClip c)
 	{
