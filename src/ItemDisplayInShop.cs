@@ -91,18 +91,18 @@ public class ItemDisplayInShop : MonoBehaviour, BuyItemInShop
     }
     IEnumerator FlickButtonShopGoin()
     {
-        float speed = 0.1f;
-        float speedD = -0.1f;
+        float speedAlpha = 0.1f;
+        float speedAlphaDown = -0.1f;
         flickerButtonShopGcoin.SetActive(true);
         SpriteRenderer sp = flickerButtonShopGcoin.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>();
         // Alpha rises by 0.1 per frame to 0.56, then falls; once below 0.1 it snaps to 0 so the
         // loop's exact != 0 test ends.
-        sp.color = new Color(1f, 1f, 1f, speed);
+        sp.color = new Color(1f, 1f, 1f, speedAlpha);
         do
         {
-            sp.color += new Color(0f, 0f, 0f, speed);
-            if (sp.color.a >= 0.56f) speed = speedD;
-            if (sp.color.a < speed) sp.color = new Color(1, 1, 1, 0);
+            sp.color += new Color(0f, 0f, 0f, speedAlpha);
+            if (sp.color.a >= 0.56f) speedAlpha = speedAlphaDown;
+            if (sp.color.a < speedAlpha) sp.color = new Color(1, 1, 1, 0);
             yield return null;
         } while (sp.color.a != 0);
         flickerButtonShopGcoin.SetActive(false);

@@ -47,17 +47,17 @@ public class SaveItem : MonoBehaviour
     /// <summary>
     /// Negative values spend coins; nothing stops the balance going below zero.
     /// </summary>
-    public static void AddCoin(int a)
+    public static void AddCoin(int amount)
     {
-        PlayerPrefs.SetInt(NameItemCoin.coin, GetCoin() + a);
+        PlayerPrefs.SetInt(NameItemCoin.coin, GetCoin() + amount);
     }
     public static int GetNumberItem(NameItem enu_Item)
     {
         return PlayerPrefs.GetInt(GetNameItem(enu_Item), 0);
     }
-    public static void AddNumberItem(NameItem enu_Item, int a)
+    public static void AddNumberItem(NameItem enu_Item, int number)
     {
-        PlayerPrefs.SetInt(GetNameItem(enu_Item), GetNumberItem(enu_Item) + a);
+        PlayerPrefs.SetInt(GetNameItem(enu_Item), GetNumberItem(enu_Item) + number);
     }
     public static int GetPriseItem(NameItem enu_nameItem)
     {

@@ -86,8 +86,7 @@ public class UiGame : MonoBehaviour {
         // for many frames.
         while (tra_Move.position != posTarget.position)
         {
-            Vector3 positionMediate = Vector3.Lerp(tra_Move.position, posTarget.position, speed);
-            tra_Move.position = positionMediate;
+            tra_Move.position = Vector3.Lerp(tra_Move.position, posTarget.position, speed);
 
             yield return null;
         }
@@ -142,8 +141,7 @@ public class UiGame : MonoBehaviour {
             }
 
             // Moves a fixed step each frame; speed 10 gives 0.1 units per frame.
-            Vector3 positionMediate = Vector3.MoveTowards(tra_Move.position, posTarget.position, speed);
-            tra_Move.position = positionMediate;
+            tra_Move.position = Vector3.MoveTowards(tra_Move.position, posTarget.position, speed);
 
             yield return null;
         }
