@@ -70,7 +70,7 @@ public class ButtonSceneBegin : MonoBehaviour {
     /// Static, so its value survives reloading this scene.
     /// </summary>
     private static bool isStartGame = true;
-    float t1;
+    float timeNextEscape;
 
     int levelIndexChoosed;
     Ray ray;
@@ -219,9 +219,9 @@ public class ButtonSceneBegin : MonoBehaviour {
         }
         // Escape is throttled to one toggle per 0.3 seconds and works only while the gift board is
         // hidden.
-        if (Time.time > t1 && Input.GetKey(KeyCode.Escape)) {
+        if (Time.time > timeNextEscape && Input.GetKey(KeyCode.Escape)) {
             if(boardGift.transform.position == posEnablePobUp.position) {
-                t1 = Time.time + 0.3f;
+                timeNextEscape = Time.time + 0.3f;
                 if (corPobUpQuit != null) {
                     StopCoroutine(corPobUpQuit);
                 }
@@ -403,22 +403,22 @@ public class ButtonSceneBegin : MonoBehaviour {
                 if (SetAnimationNextScene.instan.isSelectMap && Input.GetMouseButtonUp(0)) {
                     if (isChoseMap) {
                         if (Mathf.Abs(posMouseOld.x - posClickOther.x) < 0.1f && Mathf.Abs(posMouseOld.y - posClickOther.y) < 0.1f) {
-                            int i = 1;
+                            int map = 1;
                             // Map buttons are named by number; a name that is not a number parses
                             // to 0 and is rejected.
-                            int.TryParse(objCollidedOther.name, out i);
-                            if (i > 0 && i < 1000) {
+                            int.TryParse(objCollidedOther.name, out map);
+                            if (map > 0 && map < 1000) {
                                 isChoseMap = false;
                             } else {
-                                Debug.Log("chọn map chua đúng map : " + i);
+                                Debug.Log("chọn map chua đúng map : " + map);
                                 return;
                             }
                             // Locked maps above the highest reached are ignored.
-                            if (i <= GameState.GetMapMax()) {
+                            if (map <= GameState.GetMapMax()) {
                                 if (this.SelectMap.GetComponent<Animator>().GetBool("isSelectMap")) {
                                     target.transform.position = objCollidedOther.transform.position;
                                     GameData.xGcoin = 1;
-                                    ChooseMap(i);
+                                    ChooseMap(map);
 
                                 }
                             }

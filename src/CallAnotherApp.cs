@@ -12,21 +12,20 @@ public class CallAnotherApp : MonoBehaviour
     /// </summary>
     public static void OpenApp(string nameID, string url)
     {
-        bool he = false;
-        string nameApp = nameID;
+        bool lookupFailed = false;
         AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
         AndroidJavaObject launchIntent = null;
         try
         {
-            launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", nameApp);
+            launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", nameID);
         }
         catch (System.Exception)
         {
-            he = true;
+            lookupFailed = true;
         }
-        if (he || launchIntent == null)
+        if (lookupFailed || launchIntent == null)
         {
             Application.OpenURL(url);
         }

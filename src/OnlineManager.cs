@@ -45,18 +45,18 @@ public class OnlineManager : MonoBehaviour
 
     static bool checkPackageAppIsPresent(string package)
     {
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject pm = ca.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
         // Scans every installed package; the loop returns at the first exact name match.
-        AndroidJavaObject packageList = pm.Call<AndroidJavaObject>("getInstalledPackages", 0);
+        AndroidJavaObject packageList = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
         int n = packageList.Call<int>("size");
         for (int i = 0; i < n; i++)
         {
             AndroidJavaObject app = packageList.Call<AndroidJavaObject>("get", i);
-            string ss = app.Get<string>("packageName");
+            string packageName = app.Get<string>("packageName");
             app.Dispose();
-            if (ss.CompareTo(package) == 0)
+            if (packageName.CompareTo(package) == 0)
             {
                 return true;
             }

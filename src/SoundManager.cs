@@ -34,7 +34,7 @@ public class SoundManager : MonoBehaviour
     /// Delay in seconds between RandomSoundTrack calls; only read once by InvokeRepeating in Start,
     /// so later changes in RandomizeMusic do not change the repeat rate.
     /// </summary>
-    float rd = 23;
+    float delayNextTrack = 23;
     /// <summary>
     /// Id of the caller that last started each loop; -10 means none yet. A Stop call with another
     /// id is ignored, so an older caller cannot cut off a newer one's loop.
@@ -77,7 +77,7 @@ public class SoundManager : MonoBehaviour
             return;
         // First call runs at once; later calls only start a track when the music source is not
         // already playing.
-        InvokeRepeating("RandomSoundTrack", 0, rd);
+        InvokeRepeating("RandomSoundTrack", 0, delayNextTrack);
 
         DontDestroyOnLoad(gameObject);
         // Runs only while the key is missing or 1; it is then set to 2, so sound and music are
@@ -342,9 +342,9 @@ public class SoundManager : MonoBehaviour
         if (musicSource.isPlaying == false)
         {
             musicSource.clip = clip[randomIndex];
-            // Example: a 120 s track gives rd between 144 and 148; this value does not feed back
+            // Example: a 120 s track gives delayNextTrack between 144 and 148; this value does not feed back
             // into the InvokeRepeating interval.
-            rd = Random.Range(clip[randomIndex].length + 24, clip[randomIndex].length + 28);
+            delayNextTrack = Random.Range(clip[randomIndex].length + 24, clip[randomIndex].length + 28);
             musicSource.Play();
         }
     }
