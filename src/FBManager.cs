@@ -35,8 +35,7 @@ public class FBManager : MonoBehaviour
     public void SetUpFriendCallBack()
     {
         print("Hien thong tin ban be");
-        List<ObjFriend> lisInfor = new List<ObjFriend>();
-        lisInfor = GameState.GetLisObjFriend();
+        List<ObjFriend> lisInfor = GameState.GetLisObjFriend();
         for(int i = 0; i < lisInfor.Count; i++)
         {
             print("Name: " + lisInfor[i].name + " Score: " + lisInfor[i].score);

@@ -126,8 +126,7 @@ public class GameState : MonoBehaviour
     {
         if (GameData.levelGcoin == 1)
         {
-            int star = PlayerPrefs.GetInt("NumberStar" + mapIndex, 0);
-            return star;
+            return PlayerPrefs.GetInt("NumberStar" + mapIndex, 0);
         }
         else
         {
@@ -136,8 +135,7 @@ public class GameState : MonoBehaviour
             {
                 return 5;
             }
-            int star = PlayerPrefs.GetInt("NumberStar" + mapIndex + "_" + GameData.levelGcoin, 0);
-            return star;
+            return PlayerPrefs.GetInt("NumberStar" + mapIndex + "_" + GameData.levelGcoin, 0);
         }
     }
     #endregion
@@ -195,8 +193,7 @@ public class GameState : MonoBehaviour
         // callers guard by id.
         if (sprite != null && name != string.Empty)
         {
-            ObjFriend obj = new ObjFriend(name, id, scoreF, sprite);
-            lisObjFriend.Add(obj);
+            lisObjFriend.Add(new ObjFriend(name, id, scoreF, sprite));
         }
     }
 
@@ -205,8 +202,7 @@ public class GameState : MonoBehaviour
     /// </summary>
     public static void SetFriendNewScore(string id, int newScore)
     {
-        List<ObjFriend> lis = GetLisObjFriend();
-        foreach (ObjFriend obj in lis)
+        foreach (ObjFriend obj in GetLisObjFriend())
         {
             if (obj.id == id)
             {

@@ -73,7 +73,7 @@ public class InAppSettingGcoin : MonoBehaviour
         if (objEfx == null)
         {
             GameObject objWhenBuyGoin = ShopController.instan.obj_WhenBuyedGcoin;
-            objEfx = Instantiate(objWhenBuyGoin, objWhenBuyGoin.transform.position, objWhenBuyGoin.transform.rotation) as GameObject;
+            objEfx = Instantiate(objWhenBuyGoin, objWhenBuyGoin.transform.position, objWhenBuyGoin.transform.rotation);
         }
         else
         {
