@@ -64,7 +64,7 @@ public static class FBRequest
         // Split always yields at least one piece, so this count is never below 1.
         int numberFriendInvited = subStr1.Length;
 
-        object obj = new object();
+        object obj;
         // A cancelled reply reports no friend invited; a sent one reports the count.
         if (result.ResultDictionary.TryGetValue("cancelled", out obj))
         {
