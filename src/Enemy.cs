@@ -153,9 +153,9 @@ public class Enemy : MonoBehaviour
         return speedMove * Time.timeScale;
     }
 
-    public void Move(float timeDelayNewEnemy, float testDevice)
+    public void Move(float timeDelayNewEnemy, float speedFactor)
     {
-        StartCoroutine(MoveByList(pos_Lis, rotateZ_lis, timeDelayNewEnemy, alarmIndex, testDevice));
+        StartCoroutine(MoveByList(pos_Lis, rotateZ_lis, timeDelayNewEnemy, alarmIndex, speedFactor));
 
     }
 
@@ -164,10 +164,10 @@ public class Enemy : MonoBehaviour
 
         // Returns the point halfway between the current path index and the end of the path,
         // clamped to the last point.
-        int poM = (index + pos_Lis.Count) / 2;
-        if (poM < pos_Lis.Count)
+        int indexMiddle = (index + pos_Lis.Count) / 2;
+        if (indexMiddle < pos_Lis.Count)
         {
-            return pos_Lis[poM];
+            return pos_Lis[indexMiddle];
         }
         else
         {
@@ -180,11 +180,11 @@ public class Enemy : MonoBehaviour
     /// Movement steps through precomputed path points rather than interpolating; how many points
     /// are skipped per step depends on the speed.
     /// </summary>
-    IEnumerator MoveByList(List<Vector3> pos_Lis, List<float> rotateZ_lis, float timeDelay, int alarmIndex, float testDevice)
+    IEnumerator MoveByList(List<Vector3> pos_Lis, List<float> rotateZ_lis, float timeDelay, int alarmIndex, float speedFactor)
     {
         yield return new WaitForSeconds(timeWaiteBoat);
         float speedMoveCurrent = speedMove;
-        float mmm = 2.3f;
+        float speedPerPoint = 2.3f;
         yield return new WaitForSeconds(timeDelay);
         // Counts this enemy as leaving the waiting group only after both delays have elapsed.
         EnemyMoveController.instan.AddNumberAndDisplayEnemy(-1);
@@ -231,14 +231,14 @@ public class Enemy : MonoBehaviour
             {
                 // Subtracts the same step that the loop's end adds, so a held enemy keeps the same
                 // index.
-                i = i - (((int)((GetSpeedMove() * testDevice) / mmm)) == 0 ? (1) : ((int)((GetSpeedMove() * testDevice) / mmm)));
+                i = i - (((int)((GetSpeedMove() * speedFactor) / speedPerPoint)) == 0 ? (1) : ((int)((GetSpeedMove() * speedFactor) / speedPerPoint)));
                 yield return null;
 
             }
             yield return new WaitForSeconds(0.001f);
-            // Step size is the scaled speed times testDevice divided by 2.3, truncated, with a
-            // minimum of 1; e.g. speed 5 with testDevice 1 skips 2 points.
-            i = i + (((int)((GetSpeedMove() * testDevice) / mmm)) == 0 ? (1) : ((int)((GetSpeedMove() * testDevice) / mmm)));
+            // Step size is the scaled speed times speedFactor divided by speedPerPoint (2.3),
+            // truncated, with a minimum of 1; e.g. speed 5 with speedFactor 1 skips 2 points.
+            i = i + (((int)((GetSpeedMove() * speedFactor) / speedPerPoint)) == 0 ? (1) : ((int)((GetSpeedMove() * speedFactor) / speedPerPoint)));
 
         }
         // Reaching the end of the path costs the player one health unless the enemy has already
@@ -527,23 +527,20 @@ public class Enemy : MonoBehaviour
             if (speedMove == speedMoveDefault)
             {
 
-                float tmep = speedMove - damageSlow;
-                SetSpeedMove(tmep);
+                SetSpeedMove(speedMove - damageSlow);
 
             }
             else if (Mathf.Abs(damageSlow - 2 * damageSlowCurrent) < 0.01f && !isSpeedHellfire)
             {
 
-                float tmep = speedMove - damageSlowCurrent;
-                SetSpeedMove(tmep);
+                SetSpeedMove(speedMove - damageSlowCurrent);
                 isSpeedHellfire = true;
                 print("Hellfire " + speedMove);
             }
             else if (isSpeedHellfire && Mathf.Abs(damageSlow - damageSlowCurrent) < 0.01f)
             {
 
-                float tmep = speedMove + damageSlowCurrent;
-                SetSpeedMove(tmep);
+                SetSpeedMove(speedMove + damageSlowCurrent);
                 isSpeedHellfire = false;
             }
 
@@ -553,8 +550,8 @@ public class Enemy : MonoBehaviour
     {
         // A 0.1 radius check on the Slow layer decides whether the enemy is still inside any slow
         // field.
-        bool g = Physics2D.OverlapCircle(transform.position, 0.1f, LayerMask.GetMask("Slow"));
-        if (!g)
+        bool isInSlowField = Physics2D.OverlapCircle(transform.position, 0.1f, LayerMask.GetMask("Slow"));
+        if (!isInSlowField)
         {
             SetSpeedMove(speedMoveDefault);
             if (effectSlow != null)

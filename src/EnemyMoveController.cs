@@ -137,9 +137,9 @@ public class EnemyMoveController : MonoBehaviour {
         GameController.instan.DisplayNumberEnemyInWave(numberEnemyInWave, isRoadSea1);
     }
 
-    public void AddNumberAndDisplayEnemy(int a)
+    public void AddNumberAndDisplayEnemy(int number)
     {
-        numberEnemyInWave += a;
+        numberEnemyInWave += number;
         DisplayNumberEnemyInWave();
     }
 
