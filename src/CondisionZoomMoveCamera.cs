@@ -72,7 +72,7 @@ public class CondisionZoomMoveCamera : MonoBehaviour {
 	//================================================================================================================
 	protected void PosCameraCanUse1(Camera _camera){
 		float y = _camera.orthographicSize;
-		float x = y * (float) Screen.width / (float) Screen.height;
+		float x = y * Screen.width / Screen.height;
 
 		// Allowed centre offset is half the rectangle minus half the view. Size 4 at 16:9 has a
 		// 7.11 half-width, leaving ±2.89 in a 20-wide rectangle.
@@ -95,7 +95,7 @@ public class CondisionZoomMoveCamera : MonoBehaviour {
 
 	protected Vector3 GetPosCameraCanUse(Camera _camera){
 		float y = _camera.orthographicSize;
-		float x = y * (float) Screen.width / (float) Screen.height;
+		float x = y * Screen.width / Screen.height;
 
 		float _x = Mathf.Abs(-x + Vector2.Distance(pos1, new Vector2(pos3.x, pos1.y)) / 2);
 		float _y = Mathf.Abs(-y + Vector2.Distance(pos1, new Vector2(pos1.x, pos3.y)) / 2);

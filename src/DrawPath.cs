@@ -190,8 +190,8 @@ public class DrawPath : MonoBehaviour {
 		// gives section 2 with u = 0.4. At t = 1 the last section is clamped with u = 1, ending on
 		// the last marker.
 		int numSections = pts.Length - 3;
-		int currPt = Mathf.Min(Mathf.FloorToInt(t * (float)numSections), numSections - 1);
-		float u = t * (float)numSections - (float)currPt;
+		int currPt = Mathf.Min(Mathf.FloorToInt(t * numSections), numSections - 1);
+		float u = t * numSections - currPt;
 
 		Vector3 a = pts[currPt];
 		Vector3 b = pts[currPt + 1];

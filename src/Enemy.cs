@@ -358,7 +358,7 @@ public class Enemy : MonoBehaviour
         else if (heart <= 0 && heart > (-10000000))
         {
             heart = (-10000000) - 9;
-            heartObject.gameObject.transform.localScale = new Vector3((float)0, (float)0, (float)0);
+            heartObject.gameObject.transform.localScale = new Vector3(0, 0, 0);
             CallSoundSingle(clipEnemyDie[UnityEngine.Random.Range(0, clipEnemyDie.Length)]);
 
             GameController.instan.AddMoney(getMoney, true);
@@ -366,8 +366,8 @@ public class Enemy : MonoBehaviour
             efxWhenDie.SetActive(true);
             // Detached so the death effect keeps playing while this object shuts down half a
             // second later.
-            this.efxWhenDie.transform.SetParent((Transform)null);
-            this.gameObject.transform.SetParent((Transform)null);
+            this.efxWhenDie.transform.SetParent(null);
+            this.gameObject.transform.SetParent(null);
             // Moving to layer 12 takes the dying enemy out of anything that targets the enemy
             // layer.
             this.gameObject.layer = 12;

@@ -115,7 +115,7 @@ public class EnemyMoveController : MonoBehaviour {
         LisParaInWave lisSortEnemy = new LisParaInWave();
 
         // Waves are 1-based while parameterMap is 0-based.
-        lisSortEnemy = (LisParaInWave)dataMap.parameterMap[tIndex - 1];
+        lisSortEnemy = dataMap.parameterMap[tIndex - 1];
 
         int tempNumberEnemy = 0;
 
