@@ -62,12 +62,12 @@ public class CondisionZoomMoveCamera : MonoBehaviour {
 	protected float GetOrthographicSizeMax(){
 		// Half the rectangle width scaled by screen height/width, capped at half its height. A
 		// 20x10 rectangle on 1920x1080 gives 5.625, capped to 5.
-		float a = Screen.height * (Vector2.Distance(pos1, pos4) / 2) / Screen.width;
+		float sizeMax = Screen.height * (Vector2.Distance(pos1, pos4) / 2) / Screen.width;
 
-		if (a * 2 > Vector2.Distance(pos1, pos2)) {
-			a = Vector2.Distance(pos1, pos2) / 2;
+		if (sizeMax * 2 > Vector2.Distance(pos1, pos2)) {
+			sizeMax = Vector2.Distance(pos1, pos2) / 2;
 		}
-		return a;
+		return sizeMax;
 	}
 	//================================================================================================================
 	protected void PosCameraCanUse1(Camera _camera){

@@ -283,10 +283,10 @@ public class DirectionEnemy : MonoBehaviour
     /// </summary>
     public Vector2 PosOutAB(Vector2 A, Vector2 B, float g)
     {
-        float y = Vector2.Distance(A, B);
-        if (y != 0)
+        float dist = Vector2.Distance(A, B);
+        if (dist != 0)
         {
-            float t = (y + g) / y;
+            float t = (dist + g) / dist;
             return new Vector2((B.x - A.x) * t + A.x, (B.y - A.y) * t + A.y);
         }
         else

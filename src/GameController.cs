@@ -211,9 +211,9 @@ public class GameController : MonoBehaviour
 	}
 
 
-	public void SetNumberWaveMax (int a)
+	public void SetNumberWaveMax (int numberWave)
 	{
-		numberMaveInMap = a;
+		numberMaveInMap = numberWave;
 	}
 
 	void SetMap ()
@@ -484,7 +484,7 @@ public class GameController : MonoBehaviour
 		return numberStar;
 	}
 
-	IEnumerator DisplayStarWin (GameObject objectObject)
+	IEnumerator DisplayStarWin (GameObject starParent)
 	{
 		yield return StartCoroutine (CoroutineUtil.WaitForRealSeconds (1.68f));
 		int numberStar = GetStarMap ();
@@ -492,7 +492,7 @@ public class GameController : MonoBehaviour
 		// Star child i is shown for star i + 1. The panel needs as many children as the highest
 		// possible star count.
 		do {
-			objectObject.transform.GetChild (i).gameObject.SetActive (true);
+			starParent.transform.GetChild (i).gameObject.SetActive (true);
 			this.CallSoundSingle (clipStarWin);
 			yield return StartCoroutine (CoroutineUtil.WaitForRealSeconds (0.268f));
 			i++;

@@ -51,10 +51,10 @@ public class RoadDirection : MonoBehaviour {
 
     public void Move(int roadIndex)
     {
-        int iRoad = RoundController.instan.numberRoadRandom + 1;
+        int numberRoadChild = RoundController.instan.numberRoadRandom + 1;
 
         // Roads are assumed to lie numberRoadRandom + 1 apart in RoundController's indexing.
-        int i = iRoad * roadIndex;
+        int i = numberRoadChild * roadIndex;
         StartCoroutine(MoveByList(RoundController.instan.GetPointOnRoad(i), RoundController.instan.GetRotateZ(i)));
     }
 

@@ -72,10 +72,10 @@ public class ZoomCamera : CondisionZoomMoveCamera {
 			Vector2 touchZeroPrevPos = touch1.position - touch1.deltaPosition;
 			Vector2 touchOnePrevPos = touch2.position - touch2.deltaPosition;
 			// Find the magnitude of the vector (the distance) between the touches in each frame.
-			float prevTouchDeltaMag = (touch1.position - touch2.position).magnitude;
-			float touchDeltaMag = (touchZeroPrevPos - touchOnePrevPos).magnitude;
+			float touchDeltaMag = (touch1.position - touch2.position).magnitude;
+			float prevTouchDeltaMag = (touchZeroPrevPos - touchOnePrevPos).magnitude;
 			// Find the difference in the distances between each frame.
-			float deltaMagnitudeDiff = touchDeltaMag - prevTouchDeltaMag;
+			float deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
 			// With the ×3 in the coroutine, the target size moves by a quarter of the pixel
 			// change: 8 px gives 2 units.
 			deltaMagnitudeDiff /= 12;
