@@ -16,7 +16,7 @@ public class FireCreackerCalledFirst : MonoBehaviour
 
 
 
-    protected Camera cameraRRRR;
+    protected Camera cameraZoomMove;
 
     [SerializeField]
     private GameObject fireCreackEffect;
@@ -38,7 +38,7 @@ public class FireCreackerCalledFirst : MonoBehaviour
     {
         // Shows the placement land while dragging; it is hidden again on every release.
         EnemyMoveController.instan.OnOffLandPutFireCracker(true);
-        cameraRRRR = Camera.main.gameObject.transform.FindChild("CameraZoomMove").gameObject.GetComponent<Camera>();
+        cameraZoomMove = Camera.main.gameObject.transform.FindChild("CameraZoomMove").gameObject.GetComponent<Camera>();
 
         if (GameController.instan.mapIndex == 1)
         {
@@ -49,7 +49,7 @@ public class FireCreackerCalledFirst : MonoBehaviour
     // Update is called once per frame
     protected virtual void Update()
     {
-        mousePosition = cameraRRRR.ScreenToWorldPoint(Input.mousePosition);
+        mousePosition = cameraZoomMove.ScreenToWorldPoint(Input.mousePosition);
         mousePosition.z = 0;
         transform.position = mousePosition;
 

@@ -17,7 +17,7 @@ public class FlyCallFirst : FireCreackerCalledFirst
         mapBackgroundHeigh = mapBackgroundHeigh / 200f;
         // Start is overridden without calling base.Start, so only the setup here runs for this
         // subclass.
-        cameraRRRR = Camera.main.gameObject.transform.FindChild("CameraZoomMove").GetComponent<Camera>();
+        cameraZoomMove = Camera.main.gameObject.transform.FindChild("CameraZoomMove").GetComponent<Camera>();
     }
     protected override void Update()
     {
