@@ -96,7 +96,7 @@ public class CartrigdeRocket : MonoBehaviour
     GameObject ChoseTartgetNearest(Vector3 objectOrigin)
     {
         isSmootRotaTarget = true;
-        GameObject nameG = null;
+        GameObject nearestEnemy = null;
         List<Collider2D> lis = new List<Collider2D>();
         lis.Clear();
         lis = new List<Collider2D>(Physics2D.OverlapCircleAll(objectOrigin, 10, nameLayerEnemy));
@@ -104,28 +104,28 @@ public class CartrigdeRocket : MonoBehaviour
         {
             // -10 marks that no live enemy has been found yet.
             float minDistance = -10;
-            foreach (Collider2D cl2 in lis)
+            foreach (Collider2D enemyCollider in lis)
             {
-                if (cl2.gameObject.GetComponent<Enemy>().heart > 0.001f)
+                if (enemyCollider.gameObject.GetComponent<Enemy>().heart > 0.001f)
                 {
-                    float curentDistance = Vector2.Distance(cl2.gameObject.transform.position, objectOrigin);
+                    float curentDistance = Vector2.Distance(enemyCollider.gameObject.transform.position, objectOrigin);
                     if (minDistance != -10)
                     {
                         if (curentDistance < minDistance)
                         {
                             minDistance = curentDistance;
-                            nameG = cl2.gameObject;
+                            nearestEnemy = enemyCollider.gameObject;
                         }
                     }
                     else
                     {
                         minDistance = curentDistance;
-                        nameG = cl2.gameObject;
+                        nearestEnemy = enemyCollider.gameObject;
                     }
                 }
             }
         }
-        return nameG;
+        return nearestEnemy;
     }
     private void CallSoundSingle(AudioClip ac)
     {

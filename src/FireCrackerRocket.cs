@@ -55,10 +55,10 @@ public class FireCrackerRocket : FireStraight, UpdateInforInterface
             i++;
             cartridge = cartrigdeObject[i];
         }
-        CartrigdeRocket ca = cartridge.GetComponent<CartrigdeRocket>();
-        ca.damage = damagePerLevel[levelIndex];
-        ca.targetObject = targetToFire;
-        ca.speedMove = speedMoveCartrigde;
+        CartrigdeRocket rocket = cartridge.GetComponent<CartrigdeRocket>();
+        rocket.damage = damagePerLevel[levelIndex];
+        rocket.targetObject = targetToFire;
+        rocket.speedMove = speedMoveCartrigde;
         cartridge.SetActive(true);
     }
 }

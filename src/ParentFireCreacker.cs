@@ -139,8 +139,8 @@ public class ParentFireCreacker : MonoBehaviour {
 	/// </summary>
 	protected void SphereFire()
 	{
-		float widthTexSphereFire=sphereFire.GetComponent<SpriteRenderer>().sprite.texture.height/200f;
-		float scal=sphereGunPerLevel[levelIndex]/widthTexSphereFire;
+		float heightTexSphereFire=sphereFire.GetComponent<SpriteRenderer>().sprite.texture.height/200f;
+		float scal=sphereGunPerLevel[levelIndex]/heightTexSphereFire;
 		sphereFire.transform.localScale=new Vector3(scal,scal,0);
 	}
 
@@ -443,9 +443,9 @@ public class ParentFireCreacker : MonoBehaviour {
 
 	/// <summary>
 	/// The target is pushed to z -20 so LookRotation gives an in-plane turn; the x and y tilt is
-	/// then cleared. m is the unsigned angle from +y. A target on the left should have z equal to
-	/// m; one on the right, 360 minus m. A target straight to the right gives m 90, so z should be
-	/// 270.
+	/// then cleared. angleFromUp is the unsigned angle from +y. A target on the left should have z
+	/// equal to angleFromUp; one on the right, 360 minus angleFromUp. A target straight to the right
+	/// gives angleFromUp 90, so z should be 270.
 	/// </summary>
 	protected bool SmootRotation(GameObject target)
 	{
@@ -461,18 +461,18 @@ public class ParentFireCreacker : MonoBehaviour {
 
 		float numberRotat=fireCreackerRotat[levelIndex].transform.eulerAngles.z;
 
-		float m=Vector3.Angle(new Vector3(target.transform.position.x, target.transform.position.y,transform.position.z) - new Vector3(transform.position.x,transform.position.y,transform.position.z), new Vector3(0,1,transform.position.z));
+		float angleFromUp=Vector3.Angle(new Vector3(target.transform.position.x, target.transform.position.y,transform.position.z) - new Vector3(transform.position.x,transform.position.y,transform.position.z), new Vector3(0,1,transform.position.z));
 
 		if(target.transform.position.x<transform.position.x)
 		{
-			if(Mathf.Abs(numberRotat-m)<1.68f)
+			if(Mathf.Abs(numberRotat-angleFromUp)<1.68f)
 			{
 				return true;
 			}
 		}
 		else
 		{
-			if(Mathf.Abs(360-numberRotat-m)<1.68f)
+			if(Mathf.Abs(360-numberRotat-angleFromUp)<1.68f)
 			{
 				return true;
 			}

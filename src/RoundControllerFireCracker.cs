@@ -88,15 +88,15 @@ public class RoundControllerFireCracker : MonoBehaviour {
 
 	void CreatRandomRoads()
 	{
-		int cltForEach = gameObject.transform.childCount;
-		if (cltForEach > 0) {
+		int roadCount = gameObject.transform.childCount;
+		if (roadCount > 0) {
 			//--creat Road parrents
-			for (int index = 0; index < cltForEach; index++) {
+			for (int index = 0; index < roadCount; index++) {
 				GameObject newRoad = new GameObject ("Road" + index);
 				roadParent_Lis.Add (newRoad.transform);
 			}
 			//--creat road child of Parrents
-			for (int index = cltForEach - 1; index >= 0 ; index--) {
+			for (int index = roadCount - 1; index >= 0 ; index--) {
 				gameObject.transform.GetChild (index).transform.SetParent (roadParent_Lis [index].transform);
 			}
 			//--creat more random road
