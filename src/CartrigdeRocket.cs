@@ -97,9 +97,7 @@ public class CartrigdeRocket : MonoBehaviour
     {
         isSmootRotaTarget = true;
         GameObject nearestEnemy = null;
-        List<Collider2D> lis = new List<Collider2D>();
-        lis.Clear();
-        lis = new List<Collider2D>(Physics2D.OverlapCircleAll(objectOrigin, 10, nameLayerEnemy));
+        List<Collider2D> lis = new List<Collider2D>(Physics2D.OverlapCircleAll(objectOrigin, 10, nameLayerEnemy));
         if (lis.Count > 0)
         {
             // -10 marks that no live enemy has been found yet.

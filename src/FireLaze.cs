@@ -49,7 +49,7 @@ public class FireLaze : ParentFireCreacker {
             isLaze = true;
             Fire();
         }
-        if ((!isFire) && (bool)cartridge)
+        if ((!isFire) && cartridge)
         {
             isLaze = false;
             OnOffAnimationGun("Off");

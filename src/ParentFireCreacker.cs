@@ -431,7 +431,7 @@ public class ParentFireCreacker : MonoBehaviour {
 		{
 			// Subtracting 90 turns the atan2 angle, which is measured from +x, into one measured
 			// from +y, the way the turret faces at z 0.
-			float angle = Mathf.Atan2(target.transform.position.y - (this.transform.position).y, target.transform.position.x - (this.transform.position).x) * 180 / 3.1415927f - 90;
+			float angle = Mathf.Atan2(target.transform.position.y - (this.transform.position).y, target.transform.position.x - (this.transform.position).x) * 180 / Mathf.PI - 90;
 			Quaternion rot = Quaternion.Euler(0,0,angle);
 			fireCreackerRotat[levelIndex].transform.rotation=rot;
 			if(!isFire)

@@ -12,7 +12,7 @@ public class RangerFirstFC : MonoBehaviour
     {
         // Texture height over 200 gives the sprite height in world units, for example 400 px gives
         // 2.
-        float height = GetComponent<SpriteRenderer>().sprite.texture.height / (200 * 1f);
+        float height = GetComponent<SpriteRenderer>().sprite.texture.height / 200f;
         // Dividing by that height makes the final size independent of the texture resolution.
         float scale = transform.localScale.x *(GameData.GetLevelMultileFC(indexFC))/ height;
 

@@ -104,7 +104,7 @@ public class RoundControllerFireCracker : MonoBehaviour {
 				GameObject childRoad = roadParent_Lis [index1].transform.GetChild (0).gameObject;
 
 				for (int index = 0; index < numberRoadRandom; index++) {
-					GameObject childRoadRaDom = Instantiate (childRoad, childRoad.transform.position, transform.rotation) as GameObject;
+					GameObject childRoadRaDom = Instantiate (childRoad, childRoad.transform.position, transform.rotation);
 
 					Transform posChildOfRoundParent = childRoadRaDom.GetComponent<DrawPath>().tranPosInRoundParent;
 					// Starts at marker 0, so copies also differ at the start point.
@@ -116,7 +116,7 @@ public class RoundControllerFireCracker : MonoBehaviour {
 						}
 					}else{
 						// The marker parent is duplicated so the original's markers stay put.
-						GameObject posParent = Instantiate(posChildOfRoundParent.gameObject, posChildOfRoundParent.position, posChildOfRoundParent.rotation) as GameObject;
+						GameObject posParent = Instantiate(posChildOfRoundParent.gameObject, posChildOfRoundParent.position, posChildOfRoundParent.rotation);
 						posParent.transform.SetParent (childRoadRaDom.transform);
 
 						for (int index2 = 0; index2 < posChildOfRoundParent.childCount; index2++) {
