@@ -72,13 +72,11 @@ public class ChoseItem : MonoBehaviour
     /// </summary>
     void SetGift(NameItem nItem, int a)
     {
-        int d = GetIndex(nItem);
-        PlayerPrefs.SetInt("GiftItem" + d, a);
+        PlayerPrefs.SetInt("GiftItem" + GetIndex(nItem), a);
     }
     int GetGift(NameItem nItem)
     {
-        int d = GetIndex(nItem);
-        return PlayerPrefs.GetInt("GiftItem" + d, 0);
+        return PlayerPrefs.GetInt("GiftItem" + GetIndex(nItem), 0);
     }
     /// <summary>
     /// Maps item1..item8 to 1..8; any other value maps to 0, so those names all share the

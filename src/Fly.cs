@@ -70,8 +70,7 @@ public class Fly: MonoBehaviour {
 				t=Time.time+timePluseCartrige;
                 CartrigdeFly c = cartrigdeFlightObject[countCartrigded].GetComponent<CartrigdeFly>();
 				c.speedMove=speedMoveCartrigdeFlight;
-				Vector3 v=RandomTargetToCartrigde(posWhenClickUp);
-				c.posTarget=v;
+				c.posTarget=RandomTargetToCartrigde(posWhenClickUp);
 				c.damage=damageCartrigdeFlight;
 				cartrigdeFlightObject[countCartrigded].SetActive(true);
                 // Each bomb is detached so it stops moving with the plane.
@@ -91,9 +90,7 @@ public class Fly: MonoBehaviour {
 
         // The offsets are drawn from the range -0.6 to 0.8 by default, so the spread leans toward
         // +x and +y.
-        Vector3 newPos = new Vector3(target.x + Random.Range(minDistan, maxDistan), target.y + Random.Range(minDistan, maxDistan), target.z);
-
-        return newPos;
+        return new Vector3(target.x + Random.Range(minDistan, maxDistan), target.y + Random.Range(minDistan, maxDistan), target.z);
     }
 
     void CallSoundPlaySingle(AudioClip c)

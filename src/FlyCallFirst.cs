@@ -43,8 +43,7 @@ public class FlyCallFirst : FireCreackerCalledFirst
                 }
                 // The start must be set before the angle is computed, because the angle is
                 // measured from the new position.
-                Vector3 posStart = PosFlightAppear(posMouse);
-                fireCreackObject.transform.position = posStart;
+                fireCreackObject.transform.position = PosFlightAppear(posMouse);
                 // Atan2 gives the angle toward the target in radians, times 180/PI to degrees; the
                 // minus 90 turns the sprite so its up axis points at the target.
                 float degree = Mathf.Atan2(posMouse.y - fireCreackObject.transform.position.y, posMouse.x - fireCreackObject.transform.position.x) * 180 / Mathf.PI;// độ đạn phải quay vào để bắn đúng vào mục tiêu

@@ -23,8 +23,7 @@ public class Item3 : MonoBehaviour
         while (transform.position != posTarget.position)
         {
 
-            Vector3 positionMediate = Vector3.MoveTowards(transform.position, posTarget.position, speedMove);
-            transform.position = positionMediate;
+            transform.position = Vector3.MoveTowards(transform.position, posTarget.position, speedMove);
             yield return null;
         }
         this.gameObject.SetActive(false);

@@ -95,9 +95,7 @@ public class Item6 : ParentFireCreacker
             cal.gameObject.transform.position = this.gameObject.transform.position;//spaw pos
             cal.gameObject.transform.rotation = fireCreackerRotat[4].transform.rotation;
             cal.speedMove = speedMoveCartrigde;
-            Vector3 posTarget = targetToFire.transform.position; //fire pos
-            Vector3 targetPos = new Vector3(posTarget.x, posTarget.y, posTarget.z);
-            cal.posTarget = targetPos;
+            cal.posTarget = targetToFire.transform.position; //fire pos
             // This damage is meant to kill anything it hits outright.
             cal.damage = 99999;
             lis_CartrigdeItem6[cartrigdeIndex].SetActive(true);

@@ -53,8 +53,7 @@ public class Item8Gun : MonoBehaviour
         // destroyed target ends the move.
         while (tra_Target != null && Vector2.Distance(transform.position, tra_Target.position) > 0.1f)
         {
-            Vector3 posNext = Vector3.MoveTowards(transform.position, tra_Target.position, speedMove);
-            transform.position = posNext;
+            transform.position = Vector3.MoveTowards(transform.position, tra_Target.position, speedMove);
             yield return null;
         }
         // The return leg hits only if that transform has an Enemy component.

@@ -213,7 +213,7 @@ public class MenuButtonParameter : MonoBehaviour
 			Vector3 scale = obj_ScaleHellfire.transform.localScale;
 			// The bar width shrinks as hellfirePecent rises; for example with a starting scale of
 			// 2 and 4 it becomes 2 * 6 / 10 = 1.2, and at 10 it is 0.
-			obj_ScaleHellfire.transform.localScale =new Vector3((float)(scaleObjScaleHellfire * (10-hellfirePecent)/10),scale.y,scale.z);
+			obj_ScaleHellfire.transform.localScale =new Vector3(scaleObjScaleHellfire * (10-hellfirePecent)/10,scale.y,scale.z);
 		}
 		else
 		{
@@ -333,8 +333,7 @@ public class MenuButtonParameter : MonoBehaviour
         // equality, which is approximate in Unity, counts the positions as equal.
         while (menuButton.transform.position != posTarget.position)
         {
-            Vector3 positionMediate = Vector3.Lerp(menuButton.transform.position, posTarget.position, speedMo);
-            menuButton.transform.position = positionMediate;
+            menuButton.transform.position = Vector3.Lerp(menuButton.transform.position, posTarget.position, speedMo);
             yield return null;
         }
     }
@@ -345,8 +344,7 @@ public class MenuButtonParameter : MonoBehaviour
         float speedMo = speedMoveMenuButton / 100f;// de do nhan de doi lai
         while (menuButton.transform.position != posTarget.position)
         {
-            Vector3 positionMediate = Vector3.MoveTowards(menuButton.transform.position, posTarget.position, speedMo);
-            menuButton.transform.position = positionMediate;
+            menuButton.transform.position = Vector3.MoveTowards(menuButton.transform.position, posTarget.position, speedMo);
             yield return null;
         }
 
