@@ -175,7 +175,6 @@ public class Item8Pedestal : MonoBehaviour
         objArrowParent.transform.position = (target.position + transform.position) / 2;
         tra_Arrow.SetParent(objArrowParent.transform);
         tra_Arrow.position = transform.position;
-        Vector2 posTisto = target.position;
         SetAngleAndMove(target);
     }
     void SetAngleAndMove(Transform target)

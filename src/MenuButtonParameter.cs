@@ -349,6 +349,4 @@ public class MenuButtonParameter : MonoBehaviour
         }
 
     }
-    private static Dictionary<string, int> ang;
-  
 }
