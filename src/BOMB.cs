@@ -35,12 +35,12 @@ public class Bomb : MonoBehaviour
         objEfx.transform.SetParent(null);
         PlaySound(clipBombEfx);
         lisEnemy = Physics2D.OverlapCircleAll(transform.position, radius, layerEnemy);
-        foreach (Collider2D nameObj in lisEnemy)
+        foreach (Collider2D enemyCollider in lisEnemy)
         {
             // Null entries are skipped; each hit must carry an Enemy component.
-            if (nameObj)
+            if (enemyCollider)
             {
-                nameObj.gameObject.GetComponent<Enemy>().LossHeartEnemy(damage);
+                enemyCollider.gameObject.GetComponent<Enemy>().LossHeartEnemy(damage);
             }
         }
         // Invoke still runs on an inactive object, so the detached effect is hidden after 15 s.

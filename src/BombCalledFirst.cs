@@ -8,20 +8,20 @@ public class BombCalledFirst : MonoBehaviour
     private GameObject  objOn;
     [SerializeField]
     private AudioClip clipPutBomb;
-    private Camera cameraCCC;
+    private Camera cameraZoomMove;
     private Vector3 mousePosition;//vị trí trỏ chuột
 
     private Vector3 posAppear;// vị trí trỏ chuột ở khung hình đầu tiên
     private bool isFist = true;
     void Start()
     {
-        cameraCCC = Camera.main.gameObject.transform.FindChild("CameraZoomMove").gameObject.GetComponent<Camera>();
+        cameraZoomMove = Camera.main.gameObject.transform.FindChild("CameraZoomMove").gameObject.GetComponent<Camera>();
     }
     // Update is called once per frame
     void Update()
     {
         // The item follows the cursor through the child zoom camera rather than the main camera.
-        mousePosition = cameraCCC.ScreenToWorldPoint(Input.mousePosition);
+        mousePosition = cameraZoomMove.ScreenToWorldPoint(Input.mousePosition);
         mousePosition.z = 0;
         transform.position = mousePosition;
         // The first frame's position is stored so that a release near the spawn point counts as

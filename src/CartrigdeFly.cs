@@ -26,11 +26,11 @@ public class CartrigdeFly : CartrigdeRocket
             efxCartrigdeFly.SetActive(true);
             Camera.main.gameObject.GetComponent<VibrateCamera>().ActionVibrate(10);
             lisEnemy = Physics2D.OverlapCircleAll(transform.position, radius, layerEnemy);
-            foreach (Collider2D nameObj in lisEnemy)
+            foreach (Collider2D enemyCollider in lisEnemy)
             {
-                if (nameObj)
+                if (enemyCollider)
                 {
-                    nameObj.gameObject.GetComponent<Enemy>().LossHeartEnemy(damage);
+                    enemyCollider.gameObject.GetComponent<Enemy>().LossHeartEnemy(damage);
                 }
             }
             Invoke("SetOffEfx", 20f);

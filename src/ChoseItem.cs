@@ -70,9 +70,9 @@ public class ChoseItem : MonoBehaviour
     /// Gift flag per item index, kept in PlayerPrefs: 0 means never granted, 1 means granted and
     /// not used yet, 2 means used at least once.
     /// </summary>
-    void SetGift(NameItem nItem, int a)
+    void SetGift(NameItem nItem, int giftFlag)
     {
-        PlayerPrefs.SetInt("GiftItem" + GetIndex(nItem), a);
+        PlayerPrefs.SetInt("GiftItem" + GetIndex(nItem), giftFlag);
     }
     int GetGift(NameItem nItem)
     {

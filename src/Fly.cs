@@ -32,9 +32,9 @@ public class Fly: MonoBehaviour {
 
 	int countCartrigded;
 
-	float t;
+	float timeNextCartrigde;
 
-	bool isUpdate;
+	bool isOutOfCartrigde;
 
     [SerializeField]
     float minDistan = -0.6f;
@@ -45,9 +45,9 @@ public class Fly: MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // The plane detaches from its parent before the parent is turned off, so it keeps flying.
-        GameObject f = transform.parent.gameObject;
+        GameObject parentObj = transform.parent.gameObject;
 		gameObject.transform.SetParent (null);
-        f.SetActive(false);
+        parentObj.SetActive(false);
 		CallSoundPlaySingle (clipFlyFly);
 		// Shuts off after 18 s whatever happens; once all bombs are dropped, a 5 s shutdown is
 		// also scheduled.
@@ -56,22 +56,22 @@ public class Fly: MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         transform.Translate(Vector2.up * speedMoveFlight * Time.deltaTime);
-		if (isUpdate)
+		if (isOutOfCartrigde)
 			return;
 		if (countCartrigded >= cartrigdeFlightObject.Length) {
             print("Het ten lua");
             Invoke("SetOffThis", 5);
-			isUpdate = true;
+			isOutOfCartrigde = true;
 			return;
 		}
 
 		if (Vector2.Distance (transform.position, posWhenClickUp) < sphereFireFlight) {
-			if(Time.time>t && countCartrigded<cartrigdeFlightObject.Length ){
-				t=Time.time+timePluseCartrige;
-                CartrigdeFly c = cartrigdeFlightObject[countCartrigded].GetComponent<CartrigdeFly>();
-				c.speedMove=speedMoveCartrigdeFlight;
-				c.posTarget=RandomTargetToCartrigde(posWhenClickUp);
-				c.damage=damageCartrigdeFlight;
+			if(Time.time>timeNextCartrigde && countCartrigded<cartrigdeFlightObject.Length ){
+				timeNextCartrigde=Time.time+timePluseCartrige;
+                CartrigdeFly cartrigde = cartrigdeFlightObject[countCartrigded].GetComponent<CartrigdeFly>();
+				cartrigde.speedMove=speedMoveCartrigdeFlight;
+				cartrigde.posTarget=RandomTargetToCartrigde(posWhenClickUp);
+				cartrigde.damage=damageCartrigdeFlight;
 				cartrigdeFlightObject[countCartrigded].SetActive(true);
                 // Each bomb is detached so it stops moving with the plane.
                 cartrigdeFlightObject [countCartrigded].transform.SetParent (null);

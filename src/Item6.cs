@@ -89,15 +89,15 @@ public class Item6 : ParentFireCreacker
                     ButtonGame.instan.PauseGame("PauseItem6");
                 }
             }
-            CartrigdeFly cal = lis_CartrigdeItem6[cartrigdeIndex].GetComponent<CartrigdeFly>();
+            CartrigdeFly cartrigde = lis_CartrigdeItem6[cartrigdeIndex].GetComponent<CartrigdeFly>();
             // The cartridge is unparented so it flies on its own. fired() parents it back once
             // reload is done.
-            cal.gameObject.transform.position = this.gameObject.transform.position;//spaw pos
-            cal.gameObject.transform.rotation = fireCreackerRotat[4].transform.rotation;
-            cal.speedMove = speedMoveCartrigde;
-            cal.posTarget = targetToFire.transform.position; //fire pos
+            cartrigde.gameObject.transform.position = this.gameObject.transform.position;//spaw pos
+            cartrigde.gameObject.transform.rotation = fireCreackerRotat[4].transform.rotation;
+            cartrigde.speedMove = speedMoveCartrigde;
+            cartrigde.posTarget = targetToFire.transform.position; //fire pos
             // This damage is meant to kill anything it hits outright.
-            cal.damage = 99999;
+            cartrigde.damage = 99999;
             lis_CartrigdeItem6[cartrigdeIndex].SetActive(true);
             lis_CartrigdeItem6[cartrigdeIndex].transform.SetParent(null);
             StartCoroutine(fireChangSprite());

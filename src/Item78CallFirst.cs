@@ -34,9 +34,9 @@ public class Item78CallFirst : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 v = camera.ScreenToWorldPoint(Input.mousePosition); //cham vao man hinh
-        v.z = 0;
-        transform.position = v;
+        Vector3 posMouse = camera.ScreenToWorldPoint(Input.mousePosition); //cham vao man hinh
+        posMouse.z = 0;
+        transform.position = posMouse;
         // posAppear is where the drag starts, taken on the first frame.
         if (isFist)
         {

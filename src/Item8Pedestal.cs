@@ -198,14 +198,14 @@ public class Item8Pedestal : MonoBehaviour
             // 1 per step.
             sR = (speedRotate * 2) / Vector2.Distance(tra_Arrow.position, target.position);
         }
-        float speeddd = 1;
+        float speedFactor = 1;
         while (target != null && Vector2.Distance(tra_Arrow.position, target.position) > 0.1f)
         {
             // Step speed grows by 0.1 each frame, so the arrow accelerates the longer it flies.
-            speeddd += 0.1f;
+            speedFactor += 0.1f;
             objArrowParent.transform.position = (target.position + transform.position) / 2;
             objArrowParent.transform.localEulerAngles += new Vector3(0, 0, direction * sR * Vector2.Distance(target.position, tra_Arrow.position));
-            Vector3 posN = Vector3.MoveTowards(tra_Arrow.position, target.position, ((speedMove * speeddd) / Vector2.Distance(target.position, tra_Arrow.position)));
+            Vector3 posN = Vector3.MoveTowards(tra_Arrow.position, target.position, ((speedMove * speedFactor) / Vector2.Distance(target.position, tra_Arrow.position)));
             // The arrow is only advanced while it is near the arc (within the pivot radius plus 1
             // of the target or of the pedestal); otherwise only the pivot rotation moves it.
             if (Vector2.Distance(tra_Arrow.position, target.position) < Vector2.Distance(objArrowParent.transform.position, target.position) + 1 || Vector2.Distance(tra_Arrow.position, transform.position) < Vector2.Distance(objArrowParent.transform.position, target.position) + 1)

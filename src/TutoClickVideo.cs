@@ -151,9 +151,9 @@ public class TutoClickVideo : MonoBehaviour {
     void AddMoney()
     {
         // The old amount is kept so the display can count up from it to the new total.
-        int decease = GameController.instan.GetMoney();
+        int moneyOld = GameController.instan.GetMoney();
         GameController.instan.AddMoney(SaveItem.moneyWhenSceneVideo);
-        StartCoroutine(GameController.instan.DisplayMoneyToMoney(GameController.instan.GetMoney(), decease));
+        StartCoroutine(GameController.instan.DisplayMoneyToMoney(GameController.instan.GetMoney(), moneyOld));
         // Calling back with sceenVideo moves state 2 on to 8.
         SetStateVideo(typeClickVideo.sceenVideo);
     }
@@ -187,10 +187,10 @@ public class TutoClickVideo : MonoBehaviour {
     public void AddGcoin()
     {
         Debug.Log("Add Coin");
-        int decease = SaveItem.GetCoin();
+        int coinOld = SaveItem.GetCoin();
         SaveItem.AddCoin(SaveItem.gcoinWhenSceneVideo);
         SetOffTutoGetGcoin();
-        StartCoroutine(GameController.instan.DisplayGCoinToCoin(SaveItem.GetCoin(), decease));
+        StartCoroutine(GameController.instan.DisplayGCoinToCoin(SaveItem.GetCoin(), coinOld));
         // After a gcoin reward the machine goes straight back to idle state 7, without the usual
         // state lookup.
         state = 7;

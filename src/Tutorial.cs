@@ -70,7 +70,7 @@ public class Tutorial : MonoBehaviour
     /// to skip the check.
     /// </summary>
     public static int hellNull = 10000000;
-    private int i;
+    private int checkPointIndex;
     /// <summary>
     /// Static, so it outlives the scene; Start resets it to 5 because choseItemIndex is set
     /// relative to it.
@@ -339,15 +339,15 @@ public class Tutorial : MonoBehaviour
 
     private void CheckEnemyForItem()
     {
-        // After the first item step, only the first check point is scanned, and i stops advancing.
+        // After the first item step, only the first check point is scanned, and checkPointIndex stops advancing.
         if (OnItemIndex >= 1)
         {
-            i = 0;
+            checkPointIndex = 0;
         }
 
-        if (i < lis_TraCheckEnemy.Count)
+        if (checkPointIndex < lis_TraCheckEnemy.Count)
         {
-            List<Collider2D> lis_Target = new List<Collider2D>(Physics2D.OverlapCircleAll(lis_TraCheckEnemy[i].position, radiusCheckEnemy, layerMaskEnemy));
+            List<Collider2D> lis_Target = new List<Collider2D>(Physics2D.OverlapCircleAll(lis_TraCheckEnemy[checkPointIndex].position, radiusCheckEnemy, layerMaskEnemy));
 
             if (lis_Target.Count >= 2)
             {
@@ -381,12 +381,12 @@ public class Tutorial : MonoBehaviour
 
             if (OnItemIndex <= 0)
             {
-                i++;
+                checkPointIndex++;
             }
         }
         else
         {
-            i = 0;
+            checkPointIndex = 0;
         }
     }
 
@@ -433,10 +433,10 @@ public class Tutorial : MonoBehaviour
         obj_Hand.GetComponent<Animator>().SetBool("isMove", false);
 
         UiGame.instan.moveFinish = MoveHandFromItem1;
-        // i is the check point index left by CheckEnemyForItem, so lis_TraMoveHand must be at
+        // checkPointIndex is the check point left by CheckEnemyForItem, so lis_TraMoveHand must be at
         // least as long as lis_TraCheckEnemy.
-        print("Move Hand 1 " + lis_TraMoveHand[i].position);
-        UiGame.instan.MoveTowarPos(obj_Hand, lis_TraMoveHand[i], speedMoveHand);
+        print("Move Hand 1 " + lis_TraMoveHand[checkPointIndex].position);
+        UiGame.instan.MoveTowarPos(obj_Hand, lis_TraMoveHand[checkPointIndex], speedMoveHand);
     }
 
     private void TutorialChoseItem1ed()
@@ -464,10 +464,10 @@ public class Tutorial : MonoBehaviour
         obj_Hand.transform.position = tra_Item2.position;
         obj_Hand.GetComponent<Animator>().SetBool("isMove", false);
 
-        print("Move Hand 2 mo ve to pos:  " + lis_TraMoveHand[i].position);
+        print("Move Hand 2 mo ve to pos:  " + lis_TraMoveHand[checkPointIndex].position);
 
         UiGame.instan.moveFinish = MoveHandFormItem2;
-        UiGame.instan.MoveTowarPos(obj_Hand, lis_TraMoveHand[i], speedMoveHand);
+        UiGame.instan.MoveTowarPos(obj_Hand, lis_TraMoveHand[checkPointIndex], speedMoveHand);
     }
 
     private void TutorialChoseItem2ed()

@@ -135,7 +135,7 @@ public class TutorialRuleTests
         Enemy[] enemies = { EnemyAt(3010, 100), EnemyAt(3010.2f, 100) };
         Call(tutorial, "CheckEnemyForItem");
         Call(tutorial, "CheckEnemyForItem");
-        Assert.Equal(1, (int)SceneKit.Get(tutorial, "i"));
+        Assert.Equal(1, (int)SceneKit.Get(tutorial, "checkPointIndex"));
         Array.ForEach(enemies, e => e.gameObject.SetActive(false));
     }
 
