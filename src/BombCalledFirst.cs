@@ -43,7 +43,7 @@ public class BombCalledFirst : MonoBehaviour
                 //Tutorial
                 if (GameController.instan.mapIndex == 1 && !Tutorial.instan.isTutorialFinish)
                 {
-                    if (Tutorial.instan.itemClick == 1)
+                    if (Tutorial.instan.itemClick == (int)TypeItemUpgrade.SheldFCMelee)
                     {
                         if (objOn.name == "Item1")
                         {
@@ -57,7 +57,7 @@ public class BombCalledFirst : MonoBehaviour
                             Tutorial.instan.ClickIndex(TypeTutorial.ChoseItem1ed);
                         }
                     }
-                    else if (Tutorial.instan.itemClick == 2)
+                    else if (Tutorial.instan.itemClick == (int)TypeItemUpgrade.SheldFCRangeDamage)
                     {
                         if (objOn.name == "Item2")
                         {

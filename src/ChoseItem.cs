@@ -297,14 +297,14 @@ public class ChoseItem : MonoBehaviour
             // picked.
             if (!Tutorial.instan.isTutorialFinish)
             {
-                if (Tutorial.instan.itemClick == 1)
+                if (Tutorial.instan.itemClick == (int)TypeItemUpgrade.SheldFCMelee)
                 {
                     if (enu_nameItem != NameItem.item1)
                     {
                         return;
                     }
                 }
-                else if (Tutorial.instan.itemClick == 2)
+                else if (Tutorial.instan.itemClick == (int)TypeItemUpgrade.SheldFCRangeDamage)
                 {
                     if (enu_nameItem != NameItem.item2)
                     {
