@@ -1091,7 +1091,7 @@ public class ButtonGame : MonoBehaviour
     /// </summary>
     public void CreatObj(GameObject obj, Vector3 posAppear, bool isItem6 = false, ChoseItem chosItemScript = null)
     {
-        GameObject o = Instantiate(obj, posAppear, Quaternion.identity) as GameObject;
+        GameObject o = Instantiate(obj, posAppear, Quaternion.identity);
         o.transform.SetParent(objectFireCreackerParent.transform);
         if (o.GetComponent<FlyCallFirst>() != null)
         {

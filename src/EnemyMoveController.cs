@@ -164,7 +164,7 @@ public class EnemyMoveController : MonoBehaviour {
 
             for (int number = 0; number < maxSortNumberEnemy; number++)
             {
-                objEnemy[codeEnemy, number] = Instantiate(gameObjectMove[codeEnemy], new Vector3(100, 100, 0), Quaternion.identity) as GameObject;
+                objEnemy[codeEnemy, number] = Instantiate(gameObjectMove[codeEnemy], new Vector3(100, 100, 0), Quaternion.identity);
                 objEnemy[codeEnemy, number].SetActive(false);
             }
         }
@@ -260,7 +260,7 @@ public class EnemyMoveController : MonoBehaviour {
                     int boad = rdBoatBig < 3 ? Random.Range(1, obj_Sea.Length) : 0;
                     // Only the first boat type is used before three fifths of the map; later boats
                     // have a 30% chance of a bigger type.
-                    enemyObject = Instantiate(obj_Sea[turnIndex < numberTurnInMap*3/5 ? 0 : boad], new Vector3(-100, -100, 0), Quaternion.identity) as GameObject;
+                    enemyObject = Instantiate(obj_Sea[turnIndex < numberTurnInMap*3/5 ? 0 : boad], new Vector3(-100, -100, 0), Quaternion.identity);
                     // timeEnemyWave keeps growing, so each later spawn starts moving later; boats
                     // add 0.168 s and land enemies subtract 0.248 s.
                     timeEnemyWave += timeOneEnemyDelay + 0.168f;

@@ -122,7 +122,7 @@ public class GameController : MonoBehaviour
 		objNoteRateGame.SetActive (false);
 		// Statics survive scene loads, so they are reset for every new level.
 		isEndGame = false;
-		GameObject newObj = Instantiate (objectMap [mapIndex - 1], objectMap [mapIndex - 1].transform.position, Quaternion.identity) as GameObject;
+		GameObject newObj = Instantiate (objectMap [mapIndex - 1], objectMap [mapIndex - 1].transform.position, Quaternion.identity);
 		enemyMoveControllerScript = newObj.transform.FindChild ("EnemyMoveController").GetComponent<EnemyMoveController> ();
 		// The first controller keeps the static reference, and later ones do not replace it.
 		if (instan == null) {

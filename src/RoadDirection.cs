@@ -34,10 +34,10 @@ public class RoadDirection : MonoBehaviour {
             {
                 // Clones this object; the clone's isCreatNewed flag stops it from spawning copies
                 // of its own.
-                GameObject obj_roadDirection = Instantiate(gameObject, gameObject.transform.position, Quaternion.identity) as GameObject;
+                GameObject obj_roadDirection = Instantiate(gameObject, gameObject.transform.position, Quaternion.identity);
                 obj_roadDirection.transform.SetParent(transform.parent);
 
-                GameObject objR = Instantiate(obj_RoadDirection, obj_roadDirection.transform.position, Quaternion.identity) as GameObject;
+                GameObject objR = Instantiate(obj_RoadDirection, obj_roadDirection.transform.position, Quaternion.identity);
                 objR.transform.SetParent(obj_roadDirection.transform);
 
                 obj_roadDirection.GetComponent<RoadDirection>().isCreatNewed = true;

@@ -102,7 +102,7 @@ public class RoundController : MonoBehaviour
 				GameObject childRoad = roadParent_Lis [index1].transform.GetChild (0).gameObject;
 
 				for (int index = 0; index < numberRoadRandom; index++) {
-					GameObject childRoadRaDom = Instantiate (childRoad, childRoad.transform.position, transform.rotation) as GameObject;
+					GameObject childRoadRaDom = Instantiate (childRoad, childRoad.transform.position, transform.rotation);
 
 					Transform posChildOfRoundParent = childRoadRaDom.GetComponent<DrawPath>().tranPosInRoundParent;
 					// Jitter starts at marker 1 so every copy shares the first marker. x and y
@@ -116,7 +116,7 @@ public class RoundController : MonoBehaviour
 					}else{
 						// The marker parent is duplicated so jittering never moves the original's
 						// markers.
-						GameObject posParent = Instantiate(posChildOfRoundParent.gameObject, posChildOfRoundParent.position, posChildOfRoundParent.rotation) as GameObject;
+						GameObject posParent = Instantiate(posChildOfRoundParent.gameObject, posChildOfRoundParent.position, posChildOfRoundParent.rotation);
 						posParent.transform.SetParent (childRoadRaDom.transform);
 
 						for (int index2 = 1; index2 < posChildOfRoundParent.childCount; index2++) {
