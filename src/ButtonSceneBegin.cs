@@ -527,8 +527,7 @@ public class ButtonSceneBegin : MonoBehaviour {
     /// </summary>
     IEnumerator PobQuitGame(Transform tPos) {
         while (pobUp.transform.position != tPos.position) {
-            Vector3 pos = Vector3.Lerp(pobUp.transform.position, tPos.position, 0.68f);
-            pobUp.transform.position = pos;
+            pobUp.transform.position = Vector3.Lerp(pobUp.transform.position, tPos.position, 0.68f);
             yield return null;
         }
     }
@@ -539,8 +538,7 @@ public class ButtonSceneBegin : MonoBehaviour {
     /// </summary>
     IEnumerator PobGift(Transform tPos) {
         while (boardGift.transform.position != tPos.position) {
-            Vector3 pos = Vector3.Lerp(boardGift.transform.position, tPos.position, 0.48f);
-            boardGift.transform.position = pos;
+            boardGift.transform.position = Vector3.Lerp(boardGift.transform.position, tPos.position, 0.48f);
             yield return null;
         }
     }
